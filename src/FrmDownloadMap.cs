@@ -397,7 +397,7 @@ namespace branenor.CityAdvisor
         /// </summary>
         private static bool IsRelativeToMaps(string entryName)
         {
-            if (entryName == null || entryName.Length == 0 || Path.IsPathRooted(entryName))
+            if (entryName == null || entryName.Length == 0 || System.IO.Path.IsPathRooted(entryName))
             {
                 return false;
             }

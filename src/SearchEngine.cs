@@ -100,7 +100,7 @@ namespace branenor.CityAdvisor
                 while (tmpArc.FromStation == StartIndex)
                 {
                     //remove excluded transportation methods
-                    if (city.TransportModes[(int)tmpArc.TransportID].Active == 0)
+                    if (city.TransportModes[tmpArc.TransportID].Active == 0)
                     {
                         // All arcs leaving one station must be contiguous in ArcTable, starting at
                         // the index from ArcTableHash; the loop stops at the first arc from
