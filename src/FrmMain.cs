@@ -389,7 +389,6 @@ namespace branenor.CityAdvisor
                 //调用SearchEngine
                 int cost = 0;
                 short transfers = 0;
-                short length = 0;
                 short stationCount;
                 short found = 0;
                 Path path = new Path();      
@@ -397,7 +396,7 @@ namespace branenor.CityAdvisor
                 Stops[] stops;
                 //获得optimzation
                 Program.ProgramSettings.GetTimeOptimization();
-                int optimization = Settings.GetInstance().GetTimeOptimization();
+                short optimization = Settings.GetInstance().GetTimeOptimization();
 
                 SearchEngine.Search(Program.currentCity, this.selectedStationIDA, this.selectedStationIDB, departure, optimization,
                                     out cost, out transfers, out stationCount, out connectings, out found, out stops);
@@ -413,7 +412,7 @@ namespace branenor.CityAdvisor
                         path.Connectings.Add(connecting);
                 }
 
-                path.Length = (short)(length + 1);
+                path.Length = stationCount;
                 path.Time = transfers;
 
                 //设置出发时间
@@ -511,10 +510,10 @@ namespace branenor.CityAdvisor
 				}
 				Program.currentCity = new City(city);
 				this.Invoke(this.changeSelectMap, new string[] { Program.currentCity.MapName });
-				// Only the file name after the last backslash is stored, so a path ending in
-				// "\x.map" saves "x.map".
+				// Only the file name after the last backslash or slash is stored, so a path ending
+				// in "\x.map" saves "x.map".
 				Program.ProgramSettings.SaveMap(
-					Program.selectedCity.Substring(Program.selectedCity.LastIndexOf(@"\") + 1),
+					Program.selectedCity.Substring(Program.selectedCity.LastIndexOfAny(new char[] { '\\', '/' }) + 1),
 					Program.currentCity.MapGuid);
 				// After a fallback map choice, time optimization is stored as 1.
 				Program.ProgramSettings.SaveTimeOptimization(1);

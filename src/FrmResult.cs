@@ -73,7 +73,8 @@ namespace branenor.CityAdvisor
 
         private void FrmResult_Resize(object sender, EventArgs e)
         {
-           
+            // The hidden panel is not laid out, so the form's own resize redraws the result.
+            this.pnlResize_Resize(sender, e);
         }
 
 
