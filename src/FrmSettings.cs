@@ -604,9 +604,9 @@ namespace branenor.CityAdvisor
                         // exist on every line or indexing throws.
                         if (settingsArray[6].EndsWith(Program.selectedCity, StringComparison.OrdinalIgnoreCase))
                         {
-                            // Only the file name after the last backslash is kept, e.g.
+                            // Only the file name after the last backslash or slash is kept, e.g.
                             // "maps\\abc.map" gives "abc.map".
-                            defaultCity = settingsArray[6].Substring(settingsArray[6].LastIndexOf('\\') + 1);
+                            defaultCity = settingsArray[6].Substring(settingsArray[6].LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                             defaultCityGuid = settingsArray[7];
                             lblDefaultMapValue.Text = settingsArray[1] + " : " + settingsArray[0];
                         }
