@@ -214,17 +214,17 @@ namespace branenor.CityAdvisor
         {
             this.lstStations.Left = 0;
             this.lstStations.Top = 0;
-            this.lstStations.Width = this.Width;
+            this.lstStations.Width = this.ClientSize.Width;
 
             // The toolbar is hidden when editing is off, so the list then takes the full height.
             // At a height of 294 the list gets 294 - 38 = 256, ending where the toolbar starts.
             if (enableEdit)
             {
-                this.lstStations.Height = this.Height - this.pnlToolbar.Height;
+                this.lstStations.Height = this.ClientSize.Height - this.pnlToolbar.Height;
             }
             else
             {
-                this.lstStations.Height = this.Height ;
+                this.lstStations.Height = this.ClientSize.Height ;
             }
         
         }

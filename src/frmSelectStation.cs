@@ -13,6 +13,7 @@ namespace branenor.CityAdvisor
         /// </summary>
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MainMenu mainMenu1;
+        private System.Windows.Forms.MenuItem mnuCancel;
         public System.Windows.Forms.TextBox txtStationName;
         private Color HighLightColor = Color.FromArgb(255, 201, 14);
         private ListBoxItem selectedStation = null;
@@ -175,8 +176,8 @@ namespace branenor.CityAdvisor
             if (lstStation != null) {
                 lstStation.Dock = DockStyle.Bottom;
                 // Leaves room above the list for the search bar: 70 px high resolution, 35 px
-                // otherwise.
-                lstStation.Height = this.Height - (Program.IsHighResolution ? 70 : 35);
+                // otherwise. The client height leaves out the window's frame and menu bar.
+                lstStation.Height = this.ClientSize.Height - (Program.IsHighResolution ? 70 : 35);
             }
             txtStationName.Width = this.Width - searchbar_left_dest.Width - searchbar_right_dest.Width;
 
@@ -224,6 +225,7 @@ namespace branenor.CityAdvisor
             this.txtStationName = new System.Windows.Forms.TextBox();
             this.IMPanel = new Microsoft.WindowsCE.Forms.InputPanel();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
+            this.mnuCancel = new System.Windows.Forms.MenuItem();
             this.picBackground = new System.Windows.Forms.PictureBox();
             this.SuspendLayout();
             // 
@@ -249,6 +251,15 @@ namespace branenor.CityAdvisor
             // IMPanel
             // 
             this.IMPanel.Enabled = true;
+            // 
+            // mainMenu1
+            // 
+            this.mainMenu1.MenuItems.Add(this.mnuCancel);
+            // 
+            // mnuCancel
+            // 
+            this.mnuCancel.Text = "Cancel";
+            this.mnuCancel.Click += new System.EventHandler(this.mnuCancel_Click);
             // 
             // picBackground
             // 
