@@ -86,6 +86,7 @@ namespace branenor.CityAdvisor
             // 
             this.mnuDetails.Enabled = false;
             this.mnuDetails.Text = "View Details";
+            this.mnuDetails.Click += new System.EventHandler(this.mnuDetails_Click);
             // 
             // mnuClose
             // 
@@ -256,6 +257,11 @@ namespace branenor.CityAdvisor
 
         }
 
+        private void mnuDetails_Click(object sender, System.EventArgs e)
+        {
+            MessageBox.Show(selectedMap.Name + "\r\n" + selectedMap.Guid, lblTitle.Text);
+        }
+
         private void mnuDownload_Click(object sender, System.EventArgs e)
         {
             try
@@ -301,10 +307,10 @@ namespace branenor.CityAdvisor
                 this.Invoke(x, new string[] { "Minimum", "0" });
                 this.Invoke(x, new string[] { "Value", "0" });
                 Stream remoteStream = response.GetResponseStream();
-                // The downloaded archive keeps the last URL segment as its name inside the Maps
+                // The downloaded archive keeps the last URL segment as its name inside the maps
                 // folder and is deleted after unpacking.
                 string fileName = downloadlink.Substring(downloadlink.LastIndexOf('/') + 1);
-                string localFile = Program.ApplicationPath + "/Maps/" + fileName;
+                string localFile = Program.ApplicationPath + "/maps/" + fileName;
                 FileStream localStream = new FileStream(localFile, FileMode.Create);
                 byte[] buffer = new byte[1024];
                 int bytesRead;
@@ -341,7 +347,7 @@ namespace branenor.CityAdvisor
                         {
                             // Errors are ignored so that an existing or duplicate directory entry
                             // does not stop the unpacking.
-                            Directory.CreateDirectory(Program.ApplicationPath + "\\Maps\\" + zipEntry.Name);
+                            Directory.CreateDirectory(Program.ApplicationPath + "\\maps\\" + zipEntry.Name);
                         }
                         catch (Exception) { }
                     }
@@ -351,7 +357,7 @@ namespace branenor.CityAdvisor
                         byte[] data = new byte[2048];
                         string filename = zipEntry.Name;
 
-                        FileStream fs = new FileStream(Program.ApplicationPath + "\\Maps\\" + filename, FileMode.Create);
+                        FileStream fs = new FileStream(Program.ApplicationPath + "\\maps\\" + filename, FileMode.Create);
                         while ((size = zipStream.Read(data, 0, 2048))!=0)
                         {
                             fs.Write(data, 0 , size);
@@ -428,6 +434,7 @@ namespace branenor.CityAdvisor
                     pgDownloading.Visible = bool.Parse(value); break;
                 case "Downloaded":
                     lblWait.Text = "The map was successfully downloaded";
+                    lblWait.Visible = true;
                     tmrHide.Enabled = true;
                     break;
                 default: break;
