@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds the program, the map service stand-in and the tests, and runs the tests under Mono on a
+# 240x320 virtual screen.
+set -e
+cd "$(dirname "$0")"
+dotnet build stubs/MapService -v q -nologo
+MONO_IOMAP=all LANG=en_US.UTF-8 xvfb-run -a -s "-screen 0 240x320x24" dotnet test tests/CityAdvisor.Tests

@@ -1,0 +1,122 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace branenor.CityAdvisor.Tests
+{
+    /// <summary>
+    /// Drives the program's forms as a user does: private handlers are called by name, and a
+    /// modal dialog is handled by a timer that runs in the dialog's own message loop.
+    /// </summary>
+    public static class UI
+    {
+        /// <summary>
+        /// A fresh start on the sample map: no stored settings, no search options, no shared
+        /// station picker.
+        /// </summary>
+        public static void Reset()
+        {
+            File.Delete(Program.ApplicationPath + "/settings.xml");
+            File.Delete(Program.MapPath + "map.txt");
+            typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Program.ProgramSettings = Settings.GetInstance();
+            Program.currentCity = new City(Program.MapPath + "millbrook.cax");
+            Program.frmSelectStation = null;
+            Program.selectedStation = null;
+            Program.DepartureTime = -1;
+            Program.AvoidLine = "";
+            Program.AvoidLineHash = 0;
+            Program.AvoidStation = -1;
+            SearchEngine.AvoidedLines.Clear();
+            SearchEngine.AvoidedStations.Clear();
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo info = target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            try
+            {
+                return info.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>
+        /// Presses and releases a control, as a tap does.
+        /// </summary>
+        public static void Tap(object form, string handlerPrefix)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            Call(form, handlerPrefix + "_MouseDown", null, e);
+            Call(form, handlerPrefix + "_MouseUp", null, e);
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            Type type = target.GetType();
+            FieldInfo info = null;
+            while (info == null)
+            {
+                info = type.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                type = type.BaseType;
+            }
+            return (T)info.GetValue(target);
+        }
+
+        /// <summary>
+        /// Runs the action on the next dialog of type T to open; the action closes it.
+        /// </summary>
+        public static void OnDialog<T>(Action<T> action) where T : Form
+        {
+            OnDialog(typeof(T).Name, form => action((T)form));
+        }
+
+        /// <summary>
+        /// Answers the next message box with the given result and hands its text to the action.
+        /// </summary>
+        public static void OnMessageBox(DialogResult answer, Action<string> action)
+        {
+            OnDialog("MessageBoxForm", form =>
+            {
+                action(Get<string>(form, "msgbox_text"));
+                form.DialogResult = answer;
+            });
+        }
+
+        private static void OnDialog(string typeName, Action<Form> action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name == typeName && form.Visible)
+                    {
+                        timer.Dispose();
+                        action(form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Picks a station in the shared station picker, as typing its first letters and tapping
+        /// the first entry does.
+        /// </summary>
+        public static void PickStation(string typed)
+        {
+            OnDialog<FrmSelectStation>(picker =>
+            {
+                picker.txtStationName.Text = typed;
+                Get<ListBox>(picker, "lstStation").SelectedIndex = 0;
+            });
+        }
+    }
+}
