@@ -116,11 +116,11 @@ namespace branenor.CityAdvisor
 
                         try
                         {
-                            // At the first entry earlier than now, the wait uses that entry and
-                            // the one before it.
+                            // At the first entry not earlier than now, the wait uses that entry
+                            // and the one after it.
                             for (int i = 1; i < line.TimeTable.Length; i++)
                             {
-                                if (nowtime > line.TimeTable[i])
+                                if (nowtime <= line.TimeTable[i - 1])
                                 {
                                     firsttime = line.TimeTable[i - 1] - nowtime;
                                     secondtime = line.TimeTable[i] - nowtime;

@@ -90,8 +90,8 @@ namespace branenor.CityAdvisor
             {
                 // The list ends where the toolbar begins, so the toolbar strip stays visible at
                 // every form size.
-                LstTourstSite.Height = this.Height - picToolBar.Height;
-                LstTourstSite.Width = this.Width;
+                LstTourstSite.Height = this.ClientSize.Height - picToolBar.Height;
+                LstTourstSite.Width = this.ClientSize.Width;
                 LstTourstSite.Refresh();
             }
         }
@@ -119,9 +119,11 @@ namespace branenor.CityAdvisor
         {
             this.picToolBar.Image = Images.favorites_toolbar;
             this.picConfirm.Image = Images.favorites_button_ok;
+            this.picInfo.Image = Images.button_information_normal;
         }
 
         private System.Windows.Forms.PictureBox picConfirm;
+        private System.Windows.Forms.PictureBox picInfo;
         private System.Windows.Forms.PictureBox picToolBar;
 
         #region Windows 窗体设计器生成的代码
@@ -149,6 +151,7 @@ namespace branenor.CityAdvisor
 		{
             this.picConfirm = new System.Windows.Forms.PictureBox();
             this.picToolBar = new System.Windows.Forms.PictureBox();
+            this.picInfo = new System.Windows.Forms.PictureBox();
             this.SuspendLayout();
             // 
             // picConfirm
@@ -160,6 +163,15 @@ namespace branenor.CityAdvisor
             this.picConfirm.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.picConfirm.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picConfirm_MouseDown);
             this.picConfirm.MouseUp += new System.Windows.Forms.MouseEventHandler(this.picConfirm_MouseUp);
+            // 
+            // picInfo
+            // 
+            this.picInfo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.picInfo.Location = new System.Drawing.Point(170, 259);
+            this.picInfo.Name = "picInfo";
+            this.picInfo.Size = new System.Drawing.Size(35, 35);
+            this.picInfo.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.picInfo.Click += new System.EventHandler(this.picInfo_Click);
             // 
             // picToolBar
             // 
@@ -176,6 +188,7 @@ namespace branenor.CityAdvisor
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(240, 294);
             this.Controls.Add(this.picConfirm);
+            this.Controls.Add(this.picInfo);
             this.Controls.Add(this.picToolBar);
             this.Name = "FrmTourists";
             this.Text = "City Advisor";

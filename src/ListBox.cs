@@ -97,6 +97,15 @@ namespace branenor.CityAdvisor
         }
 
         /// <summary>
+        /// A pick opens the site's details as a dialog, so the list lets go of the mouse first.
+        /// </summary>
+        protected override void OnSelectedIndexChanged(System.EventArgs e)
+        {
+            this.Capture = false;
+            base.OnSelectedIndexChanged(e);
+        }
+
+        /// <summary>
         /// The selected site, or null.
         /// </summary>
         public new TouristSite SelectedItem()

@@ -11,12 +11,17 @@ namespace branenor.CityAdvisor.Tests
     /// </summary>
     public static class UI
     {
+        private static System.Collections.Generic.List<Timer> handlers = new System.Collections.Generic.List<Timer>();
+
         /// <summary>
         /// A fresh start on the sample map: no stored settings, no search options, no shared
         /// station picker.
         /// </summary>
         public static void Reset()
         {
+            foreach (Timer pending in handlers)
+                pending.Dispose();
+            handlers.Clear();
             File.Delete(Program.ApplicationPath + "/settings.xml");
             File.Delete(Program.MapPath + "map.txt");
             typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -103,6 +108,7 @@ namespace branenor.CityAdvisor.Tests
                     }
                 }
             };
+            handlers.Add(timer);
             timer.Start();
         }
 
