@@ -14,8 +14,8 @@ namespace branenor.CityAdvisor.Tests
         private static System.Collections.Generic.List<Timer> handlers = new System.Collections.Generic.List<Timer>();
 
         /// <summary>
-        /// A fresh start on the sample map: no stored settings, no search options, no shared
-        /// station picker.
+        /// A fresh start on the sample map, stored as the default map: no other settings, no search
+        /// options, no shared station picker.
         /// </summary>
         public static void Reset()
         {
@@ -27,6 +27,7 @@ namespace branenor.CityAdvisor.Tests
             typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Program.ProgramSettings = Settings.GetInstance();
             Program.currentCity = new City(Program.MapPath + "millbrook.cax");
+            Program.ProgramSettings.SaveMap("millbrook.cax", Program.currentCity.MapGuid);
             Program.frmSelectStation = null;
             Program.selectedStation = null;
             Program.DepartureTime = -1;
