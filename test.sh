@@ -4,4 +4,4 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build stubs/MapService -v q -nologo
-MONO_IOMAP=all LANG=en_US.UTF-8 xvfb-run -a -s "-screen 0 240x320x24" dotnet test tests/CityAdvisor.Tests
+MONO_IOMAP=all LANG=en_US.UTF-8 timeout 1200 xvfb-run -a -s "-screen 0 240x320x24" dotnet test tests/CityAdvisor.Tests
