@@ -73,7 +73,8 @@ namespace branenor.CityAdvisor
 
         private static float GetScreenDpi()
         {
-            using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+            using (Control control = new Control())
+            using (Graphics g = control.CreateGraphics())
             {
                 return g.DpiX;
             }

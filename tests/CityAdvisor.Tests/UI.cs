@@ -12,6 +12,7 @@ namespace branenor.CityAdvisor.Tests
     public static class UI
     {
         private static System.Collections.Generic.List<Timer> handlers = new System.Collections.Generic.List<Timer>();
+        private static Exception failure;
 
         /// <summary>
         /// A fresh start on the sample map, stored as the default map: no other settings, no search
@@ -22,6 +23,7 @@ namespace branenor.CityAdvisor.Tests
             foreach (Timer pending in handlers)
                 pending.Dispose();
             handlers.Clear();
+            failure = null;
             File.Delete(Program.ApplicationPath + "/settings.xml");
             File.Delete(Program.MapPath + "map.txt");
             typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -41,14 +43,28 @@ namespace branenor.CityAdvisor.Tests
         public static object Call(object target, string method, params object[] args)
         {
             MethodInfo info = target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            object result;
             try
             {
-                return info.Invoke(target, args);
+                result = info.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
                 throw e.InnerException;
             }
+            Check();
+            return result;
+        }
+
+        /// <summary>
+        /// Throws what failed in a dialog's handler; the dialog was closed then.
+        /// </summary>
+        public static void Check()
+        {
+            Exception e = failure;
+            failure = null;
+            if (e != null)
+                throw new Exception("A dialog's handler failed", e);
         }
 
         /// <summary>
@@ -104,7 +120,16 @@ namespace branenor.CityAdvisor.Tests
                     if (form.GetType().Name == typeName && form.Visible)
                     {
                         timer.Dispose();
-                        action(form);
+                        try
+                        {
+                            action(form);
+                        }
+                        catch (Exception e)
+                        {
+                            if (failure == null)
+                                failure = e;
+                            form.Close();
+                        }
                         return;
                     }
                 }
