@@ -115,8 +115,10 @@ namespace branenor.CityAdvisor.Tests
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach (Form form in Application.OpenForms)
+                // The newest form first: a page opened from another page of the same type.
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
                 {
+                    Form form = Application.OpenForms[i];
                     if (form.GetType().Name == typeName && form.Visible)
                     {
                         timer.Dispose();
