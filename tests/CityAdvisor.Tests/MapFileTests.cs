@@ -126,15 +126,14 @@ namespace branenor.CityAdvisor.Tests
             Program.ProgramSettings.SaveHomeStation("a", 4);
             Program.ProgramSettings.SaveFavorite("a", new List<short> { 3, 1 });
             Program.ProgramSettings.SaveHomeStation("b", 7);
-            typeof(Settings).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            Settings settings = Settings.GetInstance();
+            UI.RestartSettings();
+            Settings settings = Program.ProgramSettings;
             Assert.Equal("millbrook.cax", settings.GetMap());
             Assert.Equal(2, settings.GetTimeOptimization());
             Assert.Equal(4, settings.GetHomeStation("a"));
             Assert.Equal(7, settings.GetHomeStation("b"));
             Assert.Equal(new short[] { 3, 1 }, settings.GetFavorite("a"));
             Assert.Empty(settings.GetFavorite("b"));
-            Program.ProgramSettings = settings;
         }
     }
 }

@@ -47,8 +47,7 @@ namespace branenor.CityAdvisor.Tests
         /// </summary>
         private static FrmMain Start()
         {
-            typeof(Settings).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            Program.ProgramSettings = Settings.GetInstance();
+            UI.RestartSettings();
             FrmMain main = new FrmMain();
             IntPtr handle = main.Handle;
             UI.Call(main, "LoadMap");

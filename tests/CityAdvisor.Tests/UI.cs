@@ -26,8 +26,7 @@ namespace branenor.CityAdvisor.Tests
             failure = null;
             File.Delete(Program.ApplicationPath + "/settings.xml");
             File.Delete(Program.MapPath + "map.txt");
-            typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            Program.ProgramSettings = Settings.GetInstance();
+            RestartSettings();
             Program.currentCity = new City(Program.MapPath + "millbrook.cax");
             Program.ProgramSettings.SaveMap("millbrook.cax", Program.currentCity.MapGuid);
             Program.frmSelectStation = null;
@@ -38,6 +37,15 @@ namespace branenor.CityAdvisor.Tests
             Program.AvoidStation = -1;
             SearchEngine.AvoidedLines.Clear();
             SearchEngine.AvoidedStations.Clear();
+        }
+
+        /// <summary>
+        /// Reads the stored settings anew, as a restart of the program does.
+        /// </summary>
+        public static void RestartSettings()
+        {
+            typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Program.ProgramSettings = Settings.GetInstance();
         }
 
         public static object Call(object target, string method, params object[] args)
