@@ -131,19 +131,15 @@ namespace branenor.CityAdvisor
                 return;
             }
 
-            // The picker is created once and shared through Program. Its name field is cleared and
-            // its input panel re-enabled before each reuse. The chosen station comes back in
+            // A picker of its own lists the stations of the city being edited; the one shared
+            // through Program lists the loaded map's. The chosen station comes back in
             // Program.selectedStation.
-            if (Program.frmSelectStation == null)
-            {
-                Program.frmSelectStation = new FrmSelectStation(currentCity);
-            }
-            Program.frmSelectStation.txtStationName.Text = "";
-            Program.frmSelectStation.IMPanel.Enabled = true;
-            if (Program.frmSelectStation.ShowDialog() == DialogResult.OK)
+            FrmSelectStation frmSelectStation = new FrmSelectStation(currentCity);
+            if (frmSelectStation.ShowDialog() == DialogResult.OK)
             {
                 lstStations.AddItem(Program.selectedStation.Key, Program.selectedStation.Value, 0);
             }
+            frmSelectStation.Dispose();
 
         }
 

@@ -59,7 +59,8 @@ namespace branenor.CityAdvisor
                 this.selectedStation = itemSelected;
                 this.DialogResult = DialogResult.OK;
             }
-            catch { }
+            // With nothing selected the name is not set, so the next keystroke is searched again.
+            catch { this.stopSearch = false; }
         }
 
         private void mnuCancel_Click(object sender, System.EventArgs e) {
@@ -127,7 +128,7 @@ namespace branenor.CityAdvisor
             }
             else if (e.KeyCode == Keys.Return) {
                 // Enter accepts the current selection; with nothing selected the handler throws
-                // and its empty catch leaves the dialog open.
+                // and its catch leaves the dialog open.
                 this.lstStation_SelectedIndexChanged(null, null);
             }
         }
@@ -147,10 +148,12 @@ namespace branenor.CityAdvisor
         }
 
         private void FrmSelectStation_Closed(object sender, System.EventArgs e) {
-            // Clears the box without running a search, so the form opens empty next time.
+            // Clears the box without running a search, so the form opens empty next time, with
+            // typing going into the box.
             stopSearch = true;
             txtStationName.Text = "";
             stopSearch = false;
+            this.ActiveControl = txtStationName;
         }
 
         /// <summary>

@@ -94,6 +94,9 @@ namespace branenor.CityAdvisor.Tests
         {
             UI.Reset();
             AddEastport();
+            FrmMain main = new FrmMain();
+            UI.PickStation("cen");
+            UI.Call(main, "ImgStationTextA_Click", null, EventArgs.Empty);
             FrmSettings settings = new FrmSettings();
             UI.Call(settings, "FrmSettings_Load", null, EventArgs.Empty);
             SelectMap("Eastport");
@@ -102,6 +105,17 @@ namespace branenor.CityAdvisor.Tests
             UI.PickStation("bea");
             TapRow(settings, "lblHomeStationTitle");
             Assert.Equal("Beacon Hill", UI.Get<Label>(settings, "lblHomeStationValue").Text);
+            // Favourites of the other city list its stations; the main window's boxes keep the loaded map's.
+            UI.OnDialog<FrmFavorites>(favorites =>
+            {
+                UI.PickStation("bea");
+                UI.Tap(favorites, "picAdd");
+                UI.Tap(favorites, "picConfirm");
+            });
+            TapRow(settings, "lblMyFavoritesTitle");
+            UI.PickStation("har");
+            UI.Call(main, "ImgStationTextB_Click", null, EventArgs.Empty);
+            Assert.Equal("Harbour", UI.Get<string>(main, "selectedStationB"));
             SelectMap("Eastport");
             TapRow(settings, "lblDefaultMapTitle");
             UI.Call(settings, "mnuMainSave_Click", null, EventArgs.Empty);
@@ -109,6 +123,7 @@ namespace branenor.CityAdvisor.Tests
             Assert.Equal("eastport.cax", Program.ProgramSettings.GetMap());
             City eastport = new City(Program.MapPath + "eastport.cax", true);
             Assert.Equal(4, Program.ProgramSettings.GetHomeStation(eastport.MapGuid));
+            Assert.Equal(new short[] { 4 }, Program.ProgramSettings.GetFavorite(eastport.MapGuid));
             Assert.Equal(0, Program.ProgramSettings.GetHomeStation(Program.currentCity.MapGuid));
             Assert.Equal("Eastport", UI.Get<Label>(Start(), "lblSelectedMap").Text);
         }

@@ -32,12 +32,16 @@ namespace branenor.CityAdvisor.Tests
         }
 
         [Fact]
-        public void UpAndDownAtTheEndsDoNotCrashAndDownPicksTheFirst()
+        public void UpAndDownAtTheEndsAndEnterOnNothingDoNotCrashAndDownPicksTheFirst()
         {
             UI.Reset();
             FrmSelectStation picker = new FrmSelectStation(Program.currentCity);
             UI.OnDialog<FrmSelectStation>(shown =>
             {
+                // Enter with nothing selected leaves the picker open, and the next letter is searched.
+                shown.txtStationName.Text = "h";
+                UI.Call(shown, "txtStationName_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.Equal(new[] { "Hill Park:7" }, Listed(shown, "hi"));
                 // Nothing matches: Down leaves the picker open.
                 shown.txtStationName.Text = "zz";
                 UI.Call(shown, "txtStationName_KeyDown", null, new KeyEventArgs(Keys.Down));
@@ -53,14 +57,21 @@ namespace branenor.CityAdvisor.Tests
         }
 
         [Fact]
-        public void CancelLeavesTheBoxAsItWas()
+        public void ReopenedItTakesTypingAndCancelLeavesTheBoxAsItWas()
         {
             UI.Reset();
             FrmMain main = new FrmMain();
-            UI.PickStation("cen");
+            UI.OnDialog<FrmSelectStation>(picker =>
+            {
+                // A tap on the entry leaves the focus in the list.
+                picker.txtStationName.Text = "cen";
+                UI.Get<ListBox>(picker, "lstStation").Focus();
+                UI.Get<ListBox>(picker, "lstStation").SelectedIndex = 0;
+            });
             UI.Call(main, "ImgStationTextA_Click", null, EventArgs.Empty);
             UI.OnDialog<FrmSelectStation>(picker =>
             {
+                Assert.Same(picker.txtStationName, picker.ActiveControl);
                 picker.txtStationName.Text = "zz";
                 UI.Call(picker, "mnuCancel_Click", null, EventArgs.Empty);
             });

@@ -157,6 +157,8 @@ namespace branenor.CityAdvisor.Tests
             OnDialog<FrmSelectStation>(picker =>
             {
                 picker.txtStationName.Text = typed;
+                if (Get<ListBox>(picker, "lstStation").Items.Count == 0)
+                    throw new Exception("No station is listed for " + typed);
                 Get<ListBox>(picker, "lstStation").SelectedIndex = 0;
             });
         }
