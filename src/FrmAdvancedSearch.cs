@@ -193,6 +193,8 @@ namespace branenor.CityAdvisor
 			this.lblTypeHere.Name = "lblTypeHere";
 			this.lblTypeHere.Size = new System.Drawing.Size(163, 20);
 			this.lblTypeHere.Text = "Tap here to add";
+			this.lblTypeHere.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pnlAvoidLine_MouseDown);
+			this.lblTypeHere.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pnlAvoidLine_MouseUp);
 			// 
 			// picAvoidLine
 			// 
@@ -232,6 +234,8 @@ namespace branenor.CityAdvisor
 			this.lblStationToAvoid.Name = "lblStationToAvoid";
 			this.lblStationToAvoid.Size = new System.Drawing.Size(163, 20);
 			this.lblStationToAvoid.Text = "Tap here to add";
+			this.lblStationToAvoid.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pnlAvoidStation_MouseDown);
+			this.lblStationToAvoid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pnlAvoidStation_MouseUp);
 			// 
 			// picLine
 			// 
@@ -499,6 +503,7 @@ namespace branenor.CityAdvisor
 			Program.DepartureTime = -1;
 			Program.AvoidLine = "";
 			Program.AvoidLineHash = 0;
+			Program.AvoidStationName = ""; Program.AvoidStation = -1;
 			SearchEngine.AvoidedStations.Clear();
 			SearchEngine.AvoidedLines.Clear();
 			DialogResult = DialogResult.OK;
@@ -531,6 +536,7 @@ namespace branenor.CityAdvisor
 				Program.DrawStringOnImage(Images.adv_avoidline_mask, picAvoidLine,
 					Resources.AdvSearch_Add, Color.Gray, this.Font, 0, 0, 0);
 				Program.AvoidLine = null; Program.AvoidLineHash = 0;
+				SearchEngine.AvoidedLines.Clear();
 				lblTypeHere.Text = Resources.AdvSearch_TypeToAdd;
 			}
 		}

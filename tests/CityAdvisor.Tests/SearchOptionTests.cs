@@ -30,6 +30,16 @@ namespace branenor.CityAdvisor.Tests
             UI.Tap(options, "picAvoidLine");
         }
 
+        /// <summary>
+        /// A tap on a panel's text, as the text itself receives it.
+        /// </summary>
+        private static void TapText(FrmAdvancedSearch options, string label)
+        {
+            MouseEventArgs tap = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            UI.Call(UI.Get<Label>(options, label), "OnMouseDown", tap);
+            UI.Call(UI.Get<Label>(options, label), "OnMouseUp", tap);
+        }
+
         [Fact]
         public void TheArrowsSetTheDepartureAndAHoldRepeats()
         {
@@ -79,6 +89,17 @@ namespace branenor.CityAdvisor.Tests
             Assert.Empty(SearchEngine.AvoidedLines);
             Assert.Equal(Properties.Resources.SearchOptionDeparture + " " + Properties.Resources.SearchOptionNow + "\n"
                 + Properties.Resources.SearchOptionNormal, OptionLabel(main));
+
+            // A line chosen, then the choice cancelled from a tap on the panel's text: no line is avoided.
+            Options(main, options =>
+            {
+                AvoidLine(options, "M1");
+                UI.OnDialog<FrmSelectLine>(lines => UI.Call(lines, "mnuCancel_Click", null, EventArgs.Empty));
+                TapText(options, "lblTypeHere");
+                UI.Call(options, "mnuOK_Click", null, EventArgs.Empty);
+            });
+            Assert.Empty(SearchEngine.AvoidedLines);
+            Assert.EndsWith(Properties.Resources.SearchOptionNormal, OptionLabel(main));
         }
 
         [Fact]
@@ -90,7 +111,7 @@ namespace branenor.CityAdvisor.Tests
             Options(main, options =>
             {
                 UI.PickStation("cen");
-                UI.Call(options, "pnlAvoidStation_MouseUp", null, null);
+                TapText(options, "lblStationToAvoid");
                 UI.Call(options, "mnuOK_Click", null, EventArgs.Empty);
             });
             Assert.Contains(Properties.Resources.SearchOptionAvoid + " Central Station", OptionLabel(main));
@@ -100,6 +121,16 @@ namespace branenor.CityAdvisor.Tests
             Assert.Single(path.Connectings);
             Assert.Equal("30", Program.currentCity.FindLineById(path.Connectings[0].LineID).Name);
             Assert.Equal(2, SearchTests.Search(main, "airp", "mark", out message).Connectings[0].EndStationID);
+
+            // Clear All: the station tab shows nothing avoided.
+            Options(main, options => UI.Call(options, "mnuCancel_Click", null, EventArgs.Empty));
+            string shown = null;
+            Options(main, options =>
+            {
+                shown = UI.Get<Label>(options, "lblStationToAvoid").Text;
+                options.Close();
+            });
+            Assert.Equal(Properties.Resources.AdvSearch_TypeToAdd, shown);
         }
 
         [Fact]
