@@ -148,6 +148,8 @@ namespace branenor.CityAdvisor
 			{
 				quickstation = new FrmQuickStation();
 			}
+			// Cleared before each opening, so leaving by Return or the close box changes nothing.
+			this.quickstation.ReturnValue = 0;
 			this.quickstation.ShowDialog();
 			// ReturnValue 1 puts the home stop in the start box, 2 puts it in the destination box,
 			// 3 sets the destination from favourites, 4 sets a tourist site, and 5 swaps start and

@@ -9,8 +9,8 @@ namespace branenor.CityAdvisor
         /// <summary>
         /// The caller reads this after the form closes: 0 return, 1 from home, 2 to home, 3
         /// favourite, 4 tourist site, 5 reverse trip. Each button's Click handler sets its code
-        /// just before closing. When the form closes by the Return key, no code is set here, and
-        /// the caller sees whatever value the field already held, which is 0 on a fresh instance.
+        /// just before closing. When the form closes by the Return key or its close box, no code
+        /// is set here, and the caller sees the 0 it set before opening the form.
         /// </summary>
         public int ReturnValue;
 

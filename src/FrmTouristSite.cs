@@ -25,6 +25,8 @@ namespace branenor.CityAdvisor
         public FrmTouristSite(TouristSite site)
         {
             InitializeComponent();
+            // A page left without Departure or Destination hands on no earlier choice.
+            Program.SetTouristSiteAs = 0;
 
             this.lblTitle.Text = site.SiteName;
             this.lblDescription.Text = site.SiteDescription;

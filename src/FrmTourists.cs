@@ -192,6 +192,7 @@ namespace branenor.CityAdvisor
             this.Controls.Add(this.picToolBar);
             this.Name = "FrmTourists";
             this.Text = "City Advisor";
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmTourists_Closing);
             this.Load += new System.EventHandler(this.FrmTourists_Load);
             this.Resize += new System.EventHandler(this.FrmTourists_Resize);
             this.ResumeLayout(false);

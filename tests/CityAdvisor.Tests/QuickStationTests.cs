@@ -39,6 +39,9 @@ namespace branenor.CityAdvisor.Tests
             Quick(main, "btnReverseTrip");
             Assert.Equal(6, UI.Get<short>(main, "selectedStationIDA"));
             Assert.Equal("University", UI.Get<string>(main, "selectedStationB"));
+            // Leaving by Enter, then by Return, changes nothing.
+            UI.OnDialog<FrmQuickStation>(quick => UI.Call(quick, "FrmQuickStation_KeyDown", null, new KeyEventArgs(Keys.Return)));
+            UI.Tap(main, "BtnHome");
             Quick(main, "btnReturn");
             Assert.Equal(6, UI.Get<short>(main, "selectedStationIDA"));
             Assert.Equal(5, UI.Get<short>(main, "selectedStationIDB"));
@@ -91,11 +94,29 @@ namespace branenor.CityAdvisor.Tests
             Assert.Equal(6, UI.Get<short>(main, "selectedStationIDA"));
             Assert.Equal("Maritime Museum", UI.Get<string>(main, "selectedStationA"));
 
-            // The toolbar's confirm leaves without a change.
-            UI.OnDialog<FrmTourists>(tourists => UI.Tap(tourists, "picConfirm"));
+            // A site picked and its page cancelled: the toolbar's confirm leaves without a change.
+            UI.OnDialog<FrmTourists>(tourists =>
+            {
+                UI.OnDialog<FrmTouristSite>(site => UI.Call(site, "mnuCancel_Click", null, EventArgs.Empty));
+                UI.Get<TouristListBox>(tourists, "LstTourstSite").SelectedIndex = 1;
+                UI.Tap(tourists, "picConfirm");
+            });
             Quick(main, "btnToTourists");
             Assert.Equal(6, UI.Get<short>(main, "selectedStationIDA"));
             Assert.Equal(7, UI.Get<short>(main, "selectedStationIDB"));
+
+            // Its page cancelled, then opened again by the info button: Destination there, then confirm.
+            UI.OnDialog<FrmTourists>(tourists =>
+            {
+                UI.OnDialog<FrmTouristSite>(site => UI.Call(site, "mnuCancel_Click", null, EventArgs.Empty));
+                UI.Get<TouristListBox>(tourists, "LstTourstSite").SelectedIndex = 0;
+                UI.OnDialog<FrmTouristSite>(site => UI.Call(site, "mnuDestination_Click", null, EventArgs.Empty));
+                UI.Call(tourists, "picInfo_Click", null, EventArgs.Empty);
+                UI.Tap(tourists, "picConfirm");
+            });
+            Quick(main, "btnToTourists");
+            Assert.Equal(6, UI.Get<short>(main, "selectedStationIDB"));
+            Assert.Equal("Maritime Museum", UI.Get<string>(main, "selectedStationB"));
         }
     }
 }
