@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 using Xunit;
 
@@ -138,6 +139,52 @@ namespace branenor.CityAdvisor.Tests
             FrmInformation information = new FrmInformation();
             Press(information, "picCheckUpdate");
             Assert.Equal(Properties.Resources.Info_CheckUpdateNotAvailable, message);
+        }
+
+        private static string Output(string program, string arguments)
+        {
+            Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            return process.StandardOutput.ReadToEnd();
+        }
+
+        [Fact]
+        public void MinimizeMinimizesTheMainWindow()
+        {
+            UI.Reset();
+            // Run as the program runs it, with the shell stand-in: Mono does not report a minimized
+            // window, so the state the shell sets is read from the screen.
+            FrmMain main = new FrmMain();
+            string state = null;
+            Exception failure = null;
+            Timer start = new Timer();
+            start.Interval = 1000;
+            start.Tick += delegate
+            {
+                start.Dispose();
+                try
+                {
+                    UI.OnDialog<FrmInformation>(information => Press(information, "picMinimize"));
+                    UI.Call(main, "BtnInformation_Click", null, EventArgs.Empty);
+                    for (int i = 0; i < 10; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(100);
+                    }
+                    // The shell's state is on the main window's own X window, the parent of its client area.
+                    string tree = Output("xwininfo", "-children -id " + main.Handle);
+                    string window = System.Text.RegularExpressions.Regex.Match(tree, "Parent window id: (\\S+)").Groups[1].Value;
+                    state = Output("xprop", "-id " + window + " WM_STATE");
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                main.Close();
+            };
+            start.Start();
+            Application.Run(main);
+            Assert.Null(failure);
+            Assert.Contains("Iconic", state);
         }
     }
 }
