@@ -61,6 +61,15 @@ namespace branenor.CityAdvisor.Tests
             Assert.Equal(-1, UI.Get<short>(main, "selectedStationIDA"));
         }
 
+        /// <summary>
+        /// Picks the site at the index in the list and answers its page with the menu item.
+        /// </summary>
+        private static void PickSite(FrmTourists tourists, int index, string answer)
+        {
+            UI.OnDialog<FrmTouristSite>(site => UI.Call(site, answer, null, EventArgs.Empty));
+            UI.Get<TouristListBox>(tourists, "LstTourstSite").SelectedIndex = index;
+        }
+
         [Fact]
         public void ATouristSiteBecomesDepartureOrDestination()
         {
@@ -85,11 +94,7 @@ namespace branenor.CityAdvisor.Tests
             Assert.Equal(7, UI.Get<short>(main, "selectedStationIDB"));
             Assert.Equal("Tower Gardens", UI.Get<string>(main, "selectedStationB"));
 
-            UI.OnDialog<FrmTourists>(tourists =>
-            {
-                UI.OnDialog<FrmTouristSite>(site => UI.Call(site, "mnuDeparture_Click", null, EventArgs.Empty));
-                UI.Get<TouristListBox>(tourists, "LstTourstSite").SelectedIndex = 0;
-            });
+            UI.OnDialog<FrmTourists>(tourists => PickSite(tourists, 0, "mnuDeparture_Click"));
             Quick(main, "btnToTourists");
             Assert.Equal(6, UI.Get<short>(main, "selectedStationIDA"));
             Assert.Equal("Maritime Museum", UI.Get<string>(main, "selectedStationA"));
@@ -97,8 +102,7 @@ namespace branenor.CityAdvisor.Tests
             // A site picked and its page cancelled: the toolbar's confirm leaves without a change.
             UI.OnDialog<FrmTourists>(tourists =>
             {
-                UI.OnDialog<FrmTouristSite>(site => UI.Call(site, "mnuCancel_Click", null, EventArgs.Empty));
-                UI.Get<TouristListBox>(tourists, "LstTourstSite").SelectedIndex = 1;
+                PickSite(tourists, 1, "mnuCancel_Click");
                 UI.Tap(tourists, "picConfirm");
             });
             Quick(main, "btnToTourists");
@@ -108,8 +112,7 @@ namespace branenor.CityAdvisor.Tests
             // Its page cancelled, then opened again by the info button: Destination there, then confirm.
             UI.OnDialog<FrmTourists>(tourists =>
             {
-                UI.OnDialog<FrmTouristSite>(site => UI.Call(site, "mnuCancel_Click", null, EventArgs.Empty));
-                UI.Get<TouristListBox>(tourists, "LstTourstSite").SelectedIndex = 0;
+                PickSite(tourists, 0, "mnuCancel_Click");
                 UI.OnDialog<FrmTouristSite>(site => UI.Call(site, "mnuDestination_Click", null, EventArgs.Empty));
                 UI.Call(tourists, "picInfo_Click", null, EventArgs.Empty);
                 UI.Tap(tourists, "picConfirm");
