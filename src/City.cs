@@ -218,13 +218,12 @@ namespace branenor.CityAdvisor
                     }
                     catch
                     {
-                        // The fallback runs all day, from minute 0 to 1440. In this XML order the
-                        // rush interval comes third, while the text loader reads the normal
-                        // interval third.
+                        // The fallback runs all day, from minute 0 to 1440, with the same
+                        // intervals as the text loader's: 6 normal, 4 in rush hours.
                         tl.FirstDeparture = 0;
                         tl.LastDeparture = 1440;
-                        tl.IntervalRush = 6;
-                        tl.IntervalNormal = 4;
+                        tl.IntervalRush = 4;
+                        tl.IntervalNormal = 6;
                     }
                 }
                 else
@@ -775,9 +774,10 @@ namespace branenor.CityAdvisor
                 s.Key = data[2];
                 s.Zone = data[3];
                 s.HandicapFriendly = short.Parse(data[4]);
-                // This layout puts the coordinates in fields 5 and 6, one field earlier than the
-                // full loader, which has StationType in field 5.
-                s.StationCoordinate = new Coordinate(data[5] + Program.DivString + data[6]);
+                // The same layout as the full loader: StationType in field 5, the coordinates in
+                // fields 6 and 7.
+                s.StationType = short.Parse(data[5]);
+                s.StationCoordinate = new Coordinate(data[6] + Program.DivString + data[7]);
 
                 int number_key1 = char.ToLower(s.Name[0]) - 97 + 1;
                 int number_key2 = char.ToLower(s.Key[0]) - 97 + 1;

@@ -45,6 +45,8 @@ namespace branenor.CityAdvisor
 			{
 				components.Dispose();
 			}
+			if (disposing)
+				timefont.Dispose();
 			base.Dispose(disposing);
 		}
 
@@ -396,8 +398,9 @@ namespace branenor.CityAdvisor
 
 		private void pnlTime_Paint(object sender, PaintEventArgs e)
 		{
-			// Stretches the whole background image over the area being repainted.
-			e.Graphics.DrawImage(Images.adv_timeback, e.ClipRectangle, new Rectangle(0, 0, Images.adv_timeback.Width, Images.adv_timeback.Height), GraphicsUnit.Pixel);
+			// Stretches the whole background image over the panel; only the area being repainted
+			// is drawn.
+			e.Graphics.DrawImage(Images.adv_timeback, pnlTime.ClientRectangle, new Rectangle(0, 0, Images.adv_timeback.Width, Images.adv_timeback.Height), GraphicsUnit.Pixel);
 		}
 
 		private void picHourUp_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -539,6 +542,7 @@ namespace branenor.CityAdvisor
 				SearchEngine.AvoidedLines.Clear();
 				lblTypeHere.Text = Resources.AdvSearch_TypeToAdd;
 			}
+			frmSelectLine.Dispose();
 		}
 
 		private void pnlAvoidLine_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)

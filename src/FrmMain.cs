@@ -379,7 +379,7 @@ namespace branenor.CityAdvisor
                 DateTime now = DateTime.Now;
                 // Departure is kept as minutes since midnight, so 14:35 gives 14 * 60 + 35 = 875;
                 // the largest value, 1439, fits in a short.
-                short departure = (short)(now.Hour * 60 + DateTime.Now.Minute);
+                short departure = (short)(now.Hour * 60 + now.Minute);
 
                 // A DepartureTime of -1 means "now", so the current clock time is used; any value
                 // of 0 or more overrides it.

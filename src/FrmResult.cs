@@ -272,6 +272,10 @@ namespace branenor.CityAdvisor
                 {
                     components.Dispose();
                 }
+                if (this.bufferBitmap != null)
+                {
+                    this.bufferBitmap.Dispose();
+                }
             }
             base.Dispose(disposing);
         }

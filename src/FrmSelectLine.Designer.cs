@@ -27,6 +27,8 @@ namespace branenor.CityAdvisor
             {
                 components.Dispose();
             }
+            if (disposing)
+                il.Dispose();
             base.Dispose(disposing);
         }
 

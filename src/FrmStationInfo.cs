@@ -117,8 +117,9 @@ namespace branenor.CityAdvisor
                         try
                         {
                             // At the first entry not earlier than now, the wait uses that entry
-                            // and the one after it.
-                            for (int i = 1; i < line.TimeTable.Length; i++)
+                            // and the one after it; past the last entry the catch takes the
+                            // first one of the next day.
+                            for (int i = 1; i <= line.TimeTable.Length; i++)
                             {
                                 if (nowtime <= line.TimeTable[i - 1])
                                 {
@@ -185,6 +186,9 @@ namespace branenor.CityAdvisor
             {
                 components.Dispose();
             }
+            // The image list of the logos is made on load.
+            if (disposing && lvTransports.SmallImageList != null)
+                lvTransports.SmallImageList.Dispose();
             base.Dispose(disposing);
         }
 

@@ -49,10 +49,10 @@ namespace branenor.CityAdvisor
             // with OK.
             if (frmTouristSite.ShowDialog() == DialogResult.Cancel)
             {
-                frmTouristSite.Close();
+                frmTouristSite.Dispose();
                 return;
             }
-            frmTouristSite.Close();
+            frmTouristSite.Dispose();
             this.selected = true;
             this.DialogResult = DialogResult.OK;
         }

@@ -347,8 +347,9 @@ namespace branenor.CityAdvisor
                      city.FindLineById(tmp2).Name != "WALK_CONNECT"))
                 {
                     Int16 id1;
-                    //fix unique name lines with the same lineid
-                    if (city.BranchedLines.TryGetValue(tmp, out id1))
+                    //fix unique name lines with the same lineid: a ride onto a branch of the
+                    //previous line stays in the same leg
+                    if (city.BranchedLines.TryGetValue(tmp, out id1) && id1 == tmp2)
                     {
                         Connectings[cCounter].LineID = city.ArcTable[Path[p1].ArcIndex].LineID;
                         Connectings[cCounter].EndStationID = city.ArcTable[Path[p1].ArcIndex].ToStation;

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -74,6 +75,33 @@ namespace branenor.CityAdvisor.Tests
             UI.Reset();
             // A tram from Mill Lane every quarter of an hour from 06:05: at most 15 minutes away.
             int now = DateTime.Now.Hour * 60 + DateTime.Now.Minute;
+            string tram = MillLaneTram();
+            if (now >= 365 && now <= 1385)
+            {
+                string[] parts = tram.Replace("1st: ", "").Replace(" min, 2nd: ", " ").Replace(" min", "").Split(' ');
+                int first = int.Parse(parts[0]);
+                Assert.InRange(first, 0, 15);
+                Assert.Equal(first + 15, int.Parse(parts[1]));
+            }
+            // The day's last tram still to come is the next one, whatever left before it.
+            if (now >= 20 && now < 1430)
+            {
+                string[] lines = File.ReadAllLines(Program.MapPath + "millbrook.cax");
+                int line = Array.FindIndex(lines, text => text.StartsWith("6\tT\t"));
+                string[] fields = lines[line].Split('\t');
+                fields[11] = (now - 20) + "," + (now + 5);
+                lines[line] = string.Join("\t", fields);
+                File.WriteAllLines(Program.ApplicationPath + "/data/lasttram.cax", lines);
+                Program.currentCity = new City(Program.ApplicationPath + "/data/lasttram.cax");
+                Assert.StartsWith("1st: ", MillLaneTram());
+            }
+        }
+
+        /// <summary>
+        /// The departures of the tram towards University that Mill Lane's page shows.
+        /// </summary>
+        private static string MillLaneTram()
+        {
             ListView transports = null;
             UI.OnDialog<FrmStationInfo>(info =>
             {
@@ -82,14 +110,7 @@ namespace branenor.CityAdvisor.Tests
             });
             UI.PickStation("mill");
             Open("picViewStations", page => { });
-            string tram = transports.Items[1].Text;
-            if (now >= 365 && now <= 1385)
-            {
-                string[] parts = tram.Replace("1st: ", "").Replace(" min, 2nd: ", " ").Replace(" min", "").Split(' ');
-                int first = int.Parse(parts[0]);
-                Assert.InRange(first, 0, 15);
-                Assert.Equal(first + 15, int.Parse(parts[1]));
-            }
+            return transports.Items[1].Text;
         }
 
         [Fact]

@@ -53,6 +53,9 @@ namespace branenor.CityAdvisor.Tests
             City city = new City(Program.MapPath + "millbrook.cax", true);
             Assert.Equal("Millbrook", city.MapName);
             Assert.Contains("Central Station:1:0", Bucket(city, "c"));
+            // The same station layout as the full loader: the type, then the coordinates.
+            Assert.Equal(new[] { "Riverside:3:0", "Railway Station:1:1" }, Bucket(city, "r"));
+            Assert.Equal(53.796f, city.FindStationById(1).StationCoordinate.y, 3);
             Assert.Null(city.ArcTable);
             Assert.Empty(city.TransportLines);
         }

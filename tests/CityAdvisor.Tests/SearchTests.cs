@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -64,6 +65,35 @@ namespace branenor.CityAdvisor.Tests
             Assert.Equal(1, path.Connectings[0].EndStationID);
             Assert.Equal("12", Program.currentCity.FindLineById(path.Connectings[1].LineID).Name);
             Assert.Equal(4, path.Connectings[1].EndStationID);
+        }
+
+        /// <summary>
+        /// The sample map with bus 12 towards Harbour registered as a branch of another line.
+        /// </summary>
+        private static City BranchOf(string line)
+        {
+            string file = Program.ApplicationPath + "/data/branched.cax";
+            File.WriteAllText(file, File.ReadAllText(Program.MapPath + "millbrook.cax").Replace("112\tHarbour\t2\t0\t", "112\tHarbour\t2\t" + line + "\t"));
+            return new City(file);
+        }
+
+        [Fact]
+        public void ARideOntoABranchOfTheSameLineStaysInItsLeg()
+        {
+            UI.Reset();
+            Program.DepartureTime = 600;
+            string message;
+            // Airport to Old Town: M1 towards North Gate, then bus 12 as a branch of bus 30.
+            Program.currentCity = BranchOf("7");
+            FrmMain main = new FrmMain();
+            Assert.Equal(2, Search(main, "airp", "old", out message).Length);
+            // Bus 12 as a branch of that M1: one leg on the branch to Old Town.
+            Program.currentCity = BranchOf("1");
+            Path path = Search(main, out message);
+            Assert.Equal(1, path.Length);
+            Assert.Equal(8, path.Connectings[0].StartStationID);
+            Assert.Equal(4, path.Connectings[0].EndStationID);
+            Assert.Equal(3, path.Connectings[0].LineID);
         }
 
         [Fact]
