@@ -303,7 +303,7 @@ namespace branenor.CityAdvisor
                 WebResponse response = wr.GetResponse();
                 // The progress bar is created on the UI thread, so every change goes through
                 // Invoke; the Maximum is taken from ContentLength before any Value is set.
-                this.Invoke(x, new string[] { "Maximum", response.ContentLength.ToString() });
+                this.Invoke(x, new string[] { "Maximum", Math.Max(response.ContentLength, 0).ToString() });
                 this.Invoke(x, new string[] { "Minimum", "0" });
                 this.Invoke(x, new string[] { "Value", "0" });
                 Stream remoteStream = response.GetResponseStream();
@@ -318,8 +318,8 @@ namespace branenor.CityAdvisor
                 while ((bytesRead = remoteStream.Read(buffer, 0, 1024))!=0)
                 {
                     downloadedValue += bytesRead;
-                    // Value is the running byte total, so it stays within the Maximum set from
-                    // ContentLength as long as the server reports the true length.
+                    // Value is the running byte total; the bar holds it at the Maximum set from
+                    // ContentLength.
                     this.Invoke(x, new string[] { "Value", downloadedValue.ToString()});
                     localStream.Write(buffer, 0, bytesRead);
                 }
@@ -356,6 +356,8 @@ namespace branenor.CityAdvisor
                         int size = 2048;
                         byte[] data = new byte[2048];
                         string filename = zipEntry.Name;
+                        // An archive need not hold an entry for each folder of its files.
+                        Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Program.ApplicationPath + "\\maps\\" + filename));
 
                         FileStream fs = new FileStream(Program.ApplicationPath + "\\maps\\" + filename, FileMode.Create);
                         while ((size = zipStream.Read(data, 0, 2048))!=0)
@@ -429,7 +431,8 @@ namespace branenor.CityAdvisor
                 case "Minimum":
                     pgDownloading.Minimum = int.Parse(value); break;
                 case "Value":
-                    pgDownloading.Value = int.Parse(value); break;
+                    // A server that sends no length (-1) leaves the bar at a Maximum of 0.
+                    pgDownloading.Value = Math.Min(int.Parse(value), pgDownloading.Maximum); break;
                 case "Visible":
                     pgDownloading.Visible = bool.Parse(value); break;
                 case "Downloaded":

@@ -151,6 +151,7 @@ namespace branenor.CityAdvisor
 				c.data_provider = reader.ReadLine();
 				c.description = reader.ReadLine().Replace("||", " ");
 				c.coordinate = new Coordinate(reader.ReadLine());
+				reader.Close();
 				c.FileName = f.FullName;
 				if (File.Exists(Program.MapPath + c.map_image))
 					c.Logo = new Bitmap(Program.MapPath + c.map_image);
@@ -235,7 +236,7 @@ namespace branenor.CityAdvisor
 				p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
 				bufferGraphics.DrawLine(p, 0, (i - ScrollBar.Value) * cellheight, Screen.PrimaryScreen.Bounds.Width, (i - ScrollBar.Value) * cellheight);
 			}
-			if (ScrollBar.Maximum > cellcount)
+			if (ScrollBar.Maximum > 0)
 			{
 
 				int scrollbarWidth = Program.IsHighResolution ? 6 : 3;
@@ -360,6 +361,8 @@ namespace branenor.CityAdvisor
 		{
 			Cursor.Current = Cursors.WaitCursor;
 			cities.Clear();
+			// The list is read anew and sorted, so no earlier selection stands.
+			selected = -1;
 			DirectoryInfo di = new DirectoryInfo(Program.ApplicationPath + @"\maps");
 			List<FileInfo> files = new List<FileInfo>();
 			files.AddRange(di.GetFiles("*.cax"));

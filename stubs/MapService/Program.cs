@@ -56,8 +56,9 @@ namespace MapService
                     return;
                 }
                 byte[] zip = BuildZip(map);
+                // Built on request, so sent in chunks with no length given beforehand.
                 context.Response.ContentType = "application/zip";
-                context.Response.ContentLength64 = zip.Length;
+                context.Response.SendChunked = true;
                 context.Response.OutputStream.Write(zip, 0, zip.Length);
                 return;
             }

@@ -16,6 +16,8 @@ namespace branenor.CityAdvisor.Tests
         {
             foreach (string file in Eastport)
                 File.Delete(Program.MapPath + file);
+            if (Directory.Exists(Program.MapPath + "logos"))
+                Directory.Delete(Program.MapPath + "logos", true);
         }
 
         private static void AddEastport()
@@ -28,11 +30,16 @@ namespace branenor.CityAdvisor.Tests
         {
             UI.OnDialog<FrmSelectMap>(maps =>
             {
-                List<CityInfo> cities = UI.Get<List<CityInfo>>(maps, "cities");
-                typeof(FrmSelectMap).GetField("selected", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .SetValue(maps, cities.FindIndex(city => city.map_name == name));
+                Choose(maps, name);
                 UI.Call(maps, "mnuMainSelect_Click", null, EventArgs.Empty);
             });
+        }
+
+        private static void Choose(FrmSelectMap maps, string name)
+        {
+            List<CityInfo> cities = UI.Get<List<CityInfo>>(maps, "cities");
+            typeof(FrmSelectMap).GetField("selected", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(maps, cities.FindIndex(city => city.map_name == name));
         }
 
         private static void TapRow(FrmSettings settings, string row)
@@ -90,6 +97,36 @@ namespace branenor.CityAdvisor.Tests
         }
 
         [Fact]
+        public void AMapDeletedAfterItWasChosenIsRefreshedAway()
+        {
+            UI.Reset();
+            string westport = Program.MapPath + "westport.cax";
+            File.WriteAllText(westport, File.ReadAllText(ServiceFolder + "/maps/eastport.cax").Replace("Eastport", "Westport"));
+            string said = null;
+            string handles = null;
+            DialogResult result = DialogResult.None;
+            UI.OnDialog<FrmSelectMap>(maps =>
+            {
+                // The list read the map files and let go of them.
+                handles = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
+                // Westport, the last of the list, goes before Select: the list is read again, and
+                // Select then waits for a new choice.
+                Choose(maps, "Westport");
+                File.Delete(westport);
+                UI.OnMessageBox(DialogResult.OK, text => said = text);
+                UI.Call(maps, "mnuMainSelect_Click", null, EventArgs.Empty);
+                UI.Call(maps, "mnuMainSelect_Click", null, EventArgs.Empty);
+                result = maps.DialogResult;
+                maps.Close();
+            });
+            UI.Tap(new FrmMain(), "BtnMap");
+            Assert.DoesNotContain("westport.cax", handles);
+            Assert.NotNull(said);
+            Assert.Equal(DialogResult.None, result);
+            Assert.Equal("Millbrook", Program.currentCity.MapName);
+        }
+
+        [Fact]
         public void SettingsChangeTheDefaultMapAndTheCityOfTheQuickStations()
         {
             UI.Reset();
@@ -133,9 +170,12 @@ namespace branenor.CityAdvisor.Tests
         {
             UI.Reset();
             string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cityadvisor-service");
-            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(folder + "/logos");
             foreach (string file in Eastport)
                 File.Copy(ServiceFolder + "/maps/" + file, folder + "/" + file, true);
+            // The line's logo in a folder of the archive that has no entry of its own.
+            File.Copy(ServiceFolder + "/maps/eastport_e1.png", folder + "/logos/eastport_e1.png", true);
+            File.WriteAllText(folder + "/eastport.cax", File.ReadAllText(folder + "/eastport.cax").Replace("\teastport_e1.png", "\tlogos/eastport_e1.png"));
             Process service = Process.Start(new ProcessStartInfo("dotnet",
                 "\"" + ServiceFolder + "/bin/Debug/net10.0/MapService.dll\" \"" + folder + "\" 8086") { UseShellExecute = false });
             try
@@ -154,13 +194,17 @@ namespace branenor.CityAdvisor.Tests
                     .SetValue(download, eastport);
                 typeof(FrmDownloadMap).GetField("downloadlink", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(download, "http://localhost:8086/maps/eastport.zip");
+                string failure = null;
+                UI.OnMessageBox(DialogResult.OK, text => failure = text);
                 UI.Call(download, "DownloadMap");
                 string waiting = UI.Get<Label>(download, "lblWait").Text;
                 download.Dispose();
+                Assert.Null(failure);
                 Assert.Equal("The map was successfully downloaded", waiting);
-                foreach (string file in Eastport)
-                    Assert.True(File.Exists(Program.MapPath + file), file);
-                Assert.Equal("Eastport", new City(Program.MapPath + "eastport.cax").MapName);
+                Assert.True(File.Exists(Program.MapPath + "eastport.png"));
+                City city = new City(Program.MapPath + "eastport.cax");
+                Assert.Equal("Eastport", city.MapName);
+                Assert.NotNull(city.FindLineById(1).Logo);
             }
             finally
             {
