@@ -54,15 +54,15 @@ namespace branenor.CityAdvisor
                 try
                 {
                     station = currentCity.FindStationById(id);
-                    // Stations with an empty name are not listed.
-                    if (station.Name != string.Empty)
+                    // Stations with an empty name, and ids this city no longer has, are not listed.
+                    if (station != null && station.Name != string.Empty)
                     {
                         lstStations.AddItem(station.Id, station.Name,0);
                     }
                 }
                 catch
                 {
-                    // A failed lookup empties the list and forces editing on. Later ids in the
+                    // Any other failure empties the list and forces editing on. Later ids in the
                     // loop are still looked up.
                     MessageBox.Show(Properties.Resources.Favorites_Not_Defined);
                     enableEdit = true;

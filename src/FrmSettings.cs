@@ -525,6 +525,7 @@ namespace branenor.CityAdvisor
             var g = CreateGraphics();
             g.DrawImage(bBuffer, 0, 0);
             g.Dispose();
+            gp.Dispose();
         }
 
         /// <summary>
@@ -542,6 +543,7 @@ namespace branenor.CityAdvisor
                     // The city chosen here only changes which city's quick stations, home station
                     // and favourites are edited; the default map is tracked separately in
                     // defaultCity.
+                    currentCity.Dispose();
                     currentCity = new City(Program.selectedCity, true);
                     lblCustomizeMapValue.Text = currentCity.MapCountryCode + " : " + currentCity.MapName;
                     if (Program.ProgramSettings.GetFavorite(currentCity.MapGuid).Count == 0)
@@ -553,7 +555,8 @@ namespace branenor.CityAdvisor
                         lblMyFavoritesValue.Text = Resources.Settings_ClickHereToView;
                     }
                     var homeStation = Program.ProgramSettings.GetHomeStation(currentCity.MapGuid);
-                    if (homeStation <= 0)
+                    // As on load, a stored id that this city's stations lack shows None.
+                    if (homeStation <= 0 || currentCity.FindStationById(homeStation) == null)
                     {
                         var i = new ListBoxItem(0, Resources.Settings_None, 0);
                         Program.selectedStation = i;
@@ -561,8 +564,6 @@ namespace branenor.CityAdvisor
                     }
                     else
                     {
-                        // Unlike the load path, this lookup has no fallback, so a stored home
-                        // station id missing from the newly selected city's stations throws here.
                         var i = new ListBoxItem(homeStation, currentCity.FindStationById(homeStation).Name, 0);
                         Program.selectedStation = i;
                         lblHomeStationValue.Text = i.Value;
@@ -593,8 +594,6 @@ namespace branenor.CityAdvisor
                 var SelectMap = new FrmSelectMap();
                 if (SelectMap.ShowDialog() == DialogResult.OK)
                 {
-                    // The reader is not closed on any path here, so the file stays open until the
-                    // object is collected.
                     var mapSettings = new StreamReader(Program.MapPath + "map.txt");
                     while (!mapSettings.EndOfStream)
                     {
@@ -611,6 +610,7 @@ namespace branenor.CityAdvisor
                             lblDefaultMapValue.Text = settingsArray[1] + " : " + settingsArray[0];
                         }
                     }
+                    mapSettings.Close();
                 }
                 selectedItem = null;
                 SelectMap.Dispose();

@@ -136,9 +136,12 @@ namespace branenor.CityAdvisor.Tests
             UI.Call(main, "ImgStationTextA_Click", null, EventArgs.Empty);
             FrmSettings settings = new FrmSettings();
             UI.Call(settings, "FrmSettings_Load", null, EventArgs.Empty);
+            // A home station stored for Eastport that its stations lack shows as none.
+            Program.ProgramSettings.SaveHomeStation("2b9e7c44-0d1a-4f3b-8e52-6a7c9d0e1f35", 9);
             SelectMap("Eastport");
             TapRow(settings, "lblCustomizeMapTitle");
             Assert.Equal("IE : Eastport", UI.Get<Label>(settings, "lblCustomizeMapValue").Text);
+            Assert.Equal(Properties.Resources.Settings_None, UI.Get<Label>(settings, "lblHomeStationValue").Text);
             UI.PickStation("bea");
             TapRow(settings, "lblHomeStationTitle");
             Assert.Equal("Beacon Hill", UI.Get<Label>(settings, "lblHomeStationValue").Text);

@@ -130,6 +130,24 @@ namespace branenor.CityAdvisor.Tests
         }
 
         [Fact]
+        public void AFavoriteTheMapNoLongerHasLeavesTheOthersListedAndKept()
+        {
+            UI.Reset();
+            Program.ProgramSettings.SaveFavorite(Program.currentCity.MapGuid, new List<short> { 2, 5, 99 });
+            FrmSettings settings = new FrmSettings();
+            UI.Call(settings, "FrmSettings_Load", null, EventArgs.Empty);
+            int listed = 0;
+            UI.OnMessageBox(DialogResult.OK, text => { });
+            Favorites(settings, favorites =>
+            {
+                listed = UI.Get<ListBox>(favorites, "lstStations").Items.Count;
+                UI.Tap(favorites, "picConfirm");
+            });
+            Assert.Equal(2, listed);
+            Assert.Equal(new short[] { 2, 5 }, Program.ProgramSettings.GetFavorite(Program.currentCity.MapGuid));
+        }
+
+        [Fact]
         public void AFavoriteBecomesTheDestination()
         {
             UI.Reset();
