@@ -555,8 +555,9 @@ namespace branenor.CityAdvisor
                         lblMyFavoritesValue.Text = Resources.Settings_ClickHereToView;
                     }
                     var homeStation = Program.ProgramSettings.GetHomeStation(currentCity.MapGuid);
+                    var station = currentCity.FindStationById(homeStation);
                     // As on load, a stored id that this city's stations lack shows None.
-                    if (homeStation <= 0 || currentCity.FindStationById(homeStation) == null)
+                    if (homeStation <= 0 || station == null)
                     {
                         var i = new ListBoxItem(0, Resources.Settings_None, 0);
                         Program.selectedStation = i;
@@ -564,7 +565,7 @@ namespace branenor.CityAdvisor
                     }
                     else
                     {
-                        var i = new ListBoxItem(homeStation, currentCity.FindStationById(homeStation).Name, 0);
+                        var i = new ListBoxItem(homeStation, station.Name, 0);
                         Program.selectedStation = i;
                         lblHomeStationValue.Text = i.Value;
                     }
