@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -86,13 +85,10 @@ namespace branenor.CityAdvisor.Tests
             // The day's last tram still to come is the next one, whatever left before it.
             if (now >= 20 && now < 1430)
             {
-                string[] lines = File.ReadAllLines(Program.MapPath + "millbrook.cax");
-                int line = Array.FindIndex(lines, text => text.StartsWith("6\tT\t"));
-                string[] fields = lines[line].Split('\t');
+                string line = Array.Find(File.ReadAllLines(Program.MapPath + "millbrook.cax"), text => text.StartsWith("6\tT\t"));
+                string[] fields = line.Split('\t');
                 fields[11] = (now - 20) + "," + (now + 5);
-                lines[line] = string.Join("\t", fields);
-                File.WriteAllLines(Program.ApplicationPath + "/data/lasttram.cax", lines);
-                Program.currentCity = new City(Program.ApplicationPath + "/data/lasttram.cax");
+                Program.currentCity = UI.SampleMapWith(line, string.Join("\t", fields));
                 Assert.StartsWith("1st: ", MillLaneTram());
             }
         }
@@ -162,12 +158,6 @@ namespace branenor.CityAdvisor.Tests
             Assert.Equal(Properties.Resources.Info_CheckUpdateNotAvailable, message);
         }
 
-        private static string Output(string program, string arguments)
-        {
-            Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
-            return process.StandardOutput.ReadToEnd();
-        }
-
         [Fact]
         public void MinimizeMinimizesTheMainWindow()
         {
@@ -192,9 +182,9 @@ namespace branenor.CityAdvisor.Tests
                         System.Threading.Thread.Sleep(100);
                     }
                     // The shell's state is on the main window's own X window, the parent of its client area.
-                    string tree = Output("xwininfo", "-children -id " + main.Handle);
+                    string tree = UI.Output("xwininfo", "-children -id " + main.Handle);
                     string window = System.Text.RegularExpressions.Regex.Match(tree, "Parent window id: (\\S+)").Groups[1].Value;
-                    state = Output("xprop", "-id " + window + " WM_STATE");
+                    state = UI.Output("xprop", "-id " + window + " WM_STATE");
                 }
                 catch (Exception e)
                 {

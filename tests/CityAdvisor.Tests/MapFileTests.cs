@@ -90,9 +90,7 @@ namespace branenor.CityAdvisor.Tests
         /// </summary>
         private static City WithModifier(string condition)
         {
-            string file = Program.ApplicationPath + "/data/modified.cax";
-            File.WriteAllText(file, File.ReadAllText(Program.MapPath + "millbrook.cax").Replace("w>5/3/", condition + "/3/"));
-            return new City(file);
+            return UI.SampleMapWith("w>5/3/", condition + "/3/");
         }
 
         [Fact]

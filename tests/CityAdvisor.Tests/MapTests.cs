@@ -108,7 +108,7 @@ namespace branenor.CityAdvisor.Tests
             UI.OnDialog<FrmSelectMap>(maps =>
             {
                 // The list read the map files and let go of them.
-                handles = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
+                handles = UI.Output("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd");
                 // Westport, the last of the list, goes before Select: the list is read again, and
                 // Select then waits for a new choice.
                 Choose(maps, "Westport");

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -72,9 +71,7 @@ namespace branenor.CityAdvisor.Tests
         /// </summary>
         private static City BranchOf(string line)
         {
-            string file = Program.ApplicationPath + "/data/branched.cax";
-            File.WriteAllText(file, File.ReadAllText(Program.MapPath + "millbrook.cax").Replace("112\tHarbour\t2\t0\t", "112\tHarbour\t2\t" + line + "\t"));
-            return new City(file);
+            return UI.SampleMapWith("112\tHarbour\t2\t0\t", "112\tHarbour\t2\t" + line + "\t");
         }
 
         [Fact]

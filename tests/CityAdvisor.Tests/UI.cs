@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -37,6 +38,25 @@ namespace branenor.CityAdvisor.Tests
             Program.AvoidStation = -1;
             SearchEngine.AvoidedLines.Clear();
             SearchEngine.AvoidedStations.Clear();
+        }
+
+        /// <summary>
+        /// The sample map with one piece of its text replaced, loaded as a city.
+        /// </summary>
+        public static City SampleMapWith(string original, string replacement)
+        {
+            string file = Program.ApplicationPath + "/data/changed.cax";
+            File.WriteAllText(file, File.ReadAllText(Program.MapPath + "millbrook.cax").Replace(original, replacement));
+            return new City(file);
+        }
+
+        /// <summary>
+        /// What a program prints to its standard output.
+        /// </summary>
+        public static string Output(string program, string arguments)
+        {
+            Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            return process.StandardOutput.ReadToEnd();
         }
 
         /// <summary>
