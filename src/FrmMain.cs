@@ -389,10 +389,10 @@ namespace branenor.CityAdvisor
                 }
 
                 //调用SearchEngine
-                int cost = 0;
-                short transfers = 0;
-                short stationCount;
-                short found = 0;
+                int distance = 0;
+                short travelTime = 0;
+                short connectingLength;
+                short pathLength = 0;
                 Path path = new Path();      
                 Connecting[] connectings;
                 Stops[] stops;
@@ -401,7 +401,7 @@ namespace branenor.CityAdvisor
                 short optimization = Settings.GetInstance().GetTimeOptimization();
 
                 SearchEngine.Search(Program.currentCity, this.selectedStationIDA, this.selectedStationIDB, departure, optimization,
-                                    out cost, out transfers, out stationCount, out connectings, out found, out stops);
+                                    out distance, out travelTime, out connectingLength, out connectings, out pathLength, out stops);
 
 
                 foreach (Connecting connecting in connectings)
@@ -414,8 +414,8 @@ namespace branenor.CityAdvisor
                         path.Connectings.Add(connecting);
                 }
 
-                path.Length = stationCount;
-                path.Time = transfers;
+                path.Length = connectingLength;
+                path.Time = travelTime;
 
                 //设置出发时间
                 DateTime timeDepart = new DateTime(1999, 1, 1, departure / 60, departure % 60, 0);
@@ -424,8 +424,8 @@ namespace branenor.CityAdvisor
 
                 #endregion
 
-                // A zero found flag means no route, so the result form is not shown.
-                if (found != 0)
+                // A zero path length means no route, so the result form is not shown.
+                if (pathLength != 0)
 				{
 				    FrmResult frmResult = new FrmResult(path, timeDepart);
 					frmResult.ShowDialog();
@@ -615,12 +615,12 @@ namespace branenor.CityAdvisor
 			// The toolbar is split into four equal columns with one button centred in each; on a
 			// 480-pixel width each column is 120 wide, and all buttons are centred using the width
 			// of BtnInformation.
-			int v3width = Screen.PrimaryScreen.WorkingArea.Width / 4;
+			int columnWidth = Screen.PrimaryScreen.WorkingArea.Width / 4;
 			
-			this.BtnInformation.Left = (v3width - this.BtnInformation.Width) / 2;
-			this.BtnMap.Left = (v3width - this.BtnInformation.Width) / 2 + v3width;
-			this.BtnHome.Left = (v3width - this.BtnInformation.Width) / 2 + v3width * 2;
-			this.BtnSettings.Left = (v3width - this.BtnInformation.Width) / 2 + v3width * 3;
+			this.BtnInformation.Left = (columnWidth - this.BtnInformation.Width) / 2;
+			this.BtnMap.Left = (columnWidth - this.BtnInformation.Width) / 2 + columnWidth;
+			this.BtnHome.Left = (columnWidth - this.BtnInformation.Width) / 2 + columnWidth * 2;
+			this.BtnSettings.Left = (columnWidth - this.BtnInformation.Width) / 2 + columnWidth * 3;
 		}
 		
 		/// <summary>
