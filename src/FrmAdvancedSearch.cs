@@ -292,8 +292,8 @@ namespace branenor.CityAdvisor
 			this.Menu = this.mainMenu1;
 			this.Name = "FrmAdvancedSearch";
 			this.Text = "City Advisor";
-			this.Load += new System.EventHandler(this.FrmSelectTime_Load);
-			this.Resize += new System.EventHandler(this.FrmSelectTime_Resize);
+			this.Load += new System.EventHandler(this.FrmAdvancedSearch_Load);
+			this.Resize += new System.EventHandler(this.FrmAdvancedSearch_Resize);
 			this.panel1.ResumeLayout(false);
 			this.pnlTime.ResumeLayout(false);
 			this.pnlAvoidLine.ResumeLayout(false);
@@ -330,7 +330,7 @@ namespace branenor.CityAdvisor
 			lblStationToAvoid.Text = Resources.AdvSearch_TypeToAdd;
 		}
 
-		private void FrmSelectTime_Load(object sender, System.EventArgs e)
+		private void FrmAdvancedSearch_Load(object sender, System.EventArgs e)
 		{
 			picHourUp.Image = Images.adv_timeup;
 			picHourDown.Image = Images.adv_timedown;
@@ -388,7 +388,7 @@ namespace branenor.CityAdvisor
 			Program.DrawStringOnImage(Images.adv_timeclock, picMinute, string.Format("{0:D2}", minute), Color.Black, timefont, 0, 0, 0);
 		}
 
-		private void FrmSelectTime_Resize(object sender, System.EventArgs e)
+		private void FrmAdvancedSearch_Resize(object sender, System.EventArgs e)
 		{
 			// Keeps the time box just under its label and centred horizontally when the form size
 			// changes.

@@ -14,7 +14,7 @@ namespace branenor.CityAdvisor
         private System.Windows.Forms.Label lblStationTitle;
         private System.Windows.Forms.Label lblGeneralInformation;
         private System.Windows.Forms.Label lblZone;
-        private System.Windows.Forms.PictureBox picHandicape;
+        private System.Windows.Forms.PictureBox picHandicap;
         private System.Windows.Forms.Label lblTransportInformation;
         private System.Windows.Forms.ListView lvTransports;
         private System.Windows.Forms.MainMenu mainMenu1;
@@ -45,9 +45,9 @@ namespace branenor.CityAdvisor
         {
             this.lblStationTitle.Text = station.Name;
             this.lblZone.Text = "Zone: " + station.Zone;
-            this.picHandicape.Image = (Image)Images.handicap;
+            this.picHandicap.Image = (Image)Images.handicap;
             // Any nonzero value shows the step-free icon.
-            this.picHandicape.Visible = (station.HandicapFriendly != 0);
+            this.picHandicap.Visible = (station.HandicapFriendly != 0);
             List<TransportLine> alllines = new List<TransportLine>();
             foreach (ArcTableItem row in Program.currentCity.ArcTable)
             {
@@ -203,7 +203,7 @@ namespace branenor.CityAdvisor
             this.lblStationTitle = new System.Windows.Forms.Label();
             this.lblGeneralInformation = new System.Windows.Forms.Label();
             this.lblZone = new System.Windows.Forms.Label();
-            this.picHandicape = new System.Windows.Forms.PictureBox();
+            this.picHandicap = new System.Windows.Forms.PictureBox();
             this.lblTransportInformation = new System.Windows.Forms.Label();
             this.lvTransports = new System.Windows.Forms.ListView();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
@@ -252,13 +252,13 @@ namespace branenor.CityAdvisor
             this.lblZone.Size = new System.Drawing.Size(100, 20);
             this.lblZone.Text = "Zone: 1";
             // 
-            // picHandicape
+            // picHandicap
             // 
-            this.picHandicape.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.picHandicape.Location = new System.Drawing.Point(223, 57);
-            this.picHandicape.Name = "picHandicape";
-            this.picHandicape.Size = new System.Drawing.Size(12, 12);
-            this.picHandicape.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.picHandicap.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.picHandicap.Location = new System.Drawing.Point(223, 57);
+            this.picHandicap.Name = "picHandicap";
+            this.picHandicap.Size = new System.Drawing.Size(12, 12);
+            this.picHandicap.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             // 
             // lblTransportInformation
             // 
@@ -299,7 +299,7 @@ namespace branenor.CityAdvisor
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.Controls.Add(this.lvTransports);
             this.Controls.Add(this.lblTransportInformation);
-            this.Controls.Add(this.picHandicape);
+            this.Controls.Add(this.picHandicap);
             this.Controls.Add(this.lblZone);
             this.Controls.Add(this.lblGeneralInformation);
             this.Controls.Add(this.pnlHeader);

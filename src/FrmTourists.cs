@@ -21,26 +21,26 @@ namespace branenor.CityAdvisor
 
             // The list is sized to the whole form here; the resize handler later shrinks it so the
             // toolbar strip at the bottom stays visible.
-            LstTourstSite = new TouristListBox(currentCity.TouristSites);
-            LstTourstSite.Left = 0;
-            LstTourstSite.Top = 0;
-            LstTourstSite.Width = this.Width;
-            LstTourstSite.Height = this.Height;
+            LstTouristSite = new TouristListBox(currentCity.TouristSites);
+            LstTouristSite.Left = 0;
+            LstTouristSite.Top = 0;
+            LstTouristSite.Width = this.Width;
+            LstTouristSite.Height = this.Height;
             
 
             // The handler is attached after the list is filled so that loading the sites does not
             // open a detail dialog.
-            LstTourstSite.SelectedIndexChanged += new EventHandler(LstTourstSite_SelectedIndexChanged);
-            this.Controls.Add(LstTourstSite);
+            LstTouristSite.SelectedIndexChanged += new EventHandler(LstTouristSite_SelectedIndexChanged);
+            this.Controls.Add(LstTouristSite);
         }
 
         /// <summary>
         /// listbox资源选择控制方法，当选中旅游点时，现实对框
         /// </summary>
-        private void LstTourstSite_SelectedIndexChanged(object sender, EventArgs e)
+        private void LstTouristSite_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Stored in a static so other forms can read the chosen site after this dialog closes.
-            Program.SelectedTouristSite = LstTourstSite.SelectedItem();
+            Program.SelectedTouristSite = LstTouristSite.SelectedItem();
             // Set before the detail dialog opens, so a later close reports OK even when the
             // details were cancelled.
             this.selected = true;
@@ -58,7 +58,7 @@ namespace branenor.CityAdvisor
         }
 
         private bool selected = false;
-        private TouristListBox LstTourstSite;
+        private TouristListBox LstTouristSite;
 
         /// <summary>
         /// 关闭控制台
@@ -86,13 +86,13 @@ namespace branenor.CityAdvisor
 
         private void FrmTourists_Resize(object sender, EventArgs e)
         {
-            if (LstTourstSite != null)
+            if (LstTouristSite != null)
             {
                 // The list ends where the toolbar begins, so the toolbar strip stays visible at
                 // every form size.
-                LstTourstSite.Height = this.ClientSize.Height - picToolBar.Height;
-                LstTourstSite.Width = this.ClientSize.Width;
-                LstTourstSite.Refresh();
+                LstTouristSite.Height = this.ClientSize.Height - picToolBar.Height;
+                LstTouristSite.Width = this.ClientSize.Width;
+                LstTouristSite.Refresh();
             }
         }
 
@@ -102,7 +102,7 @@ namespace branenor.CityAdvisor
             {
                 // Opens the details of the current list item again without changing the stored
                 // selection.
-                FrmTouristSite frmTouristSite = new FrmTouristSite(LstTourstSite.SelectedItem());
+                FrmTouristSite frmTouristSite = new FrmTouristSite(LstTouristSite.SelectedItem());
                 frmTouristSite.ShowDialog();
                 frmTouristSite.Dispose();
             }

@@ -396,10 +396,10 @@ namespace branenor.CityAdvisor
         //check in service time
         private static bool inServiceTime(Int16 time,TransportLine li,
             ref int timeadd,ref int valueadd,
-            ArcTableItem arc,ArcTableItem predecessirArc)
+            ArcTableItem arc,ArcTableItem predecessorArc)
         {
             //direct connection is still in service time
-            if (predecessirArc!=null && predecessirArc.LineID == arc.LineID)
+            if (predecessorArc!=null && predecessorArc.LineID == arc.LineID)
             {
                 // Staying on the same line skips the service-hour check, so a ride already started
                 // continues past LastDeparture.

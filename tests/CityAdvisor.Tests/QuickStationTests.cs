@@ -67,7 +67,7 @@ namespace branenor.CityAdvisor.Tests
         private static void PickSite(FrmTourists tourists, int index, string answer)
         {
             UI.OnDialog<FrmTouristSite>(site => UI.Call(site, answer, null, EventArgs.Empty));
-            UI.Get<TouristListBox>(tourists, "LstTourstSite").SelectedIndex = index;
+            UI.Get<TouristListBox>(tourists, "LstTouristSite").SelectedIndex = index;
         }
 
         [Fact]
@@ -78,7 +78,7 @@ namespace branenor.CityAdvisor.Tests
             // Maritime Museum: its details, cancelled; then Tower Gardens as destination.
             UI.OnDialog<FrmTourists>(tourists =>
             {
-                TouristListBox sites = UI.Get<TouristListBox>(tourists, "LstTourstSite");
+                TouristListBox sites = UI.Get<TouristListBox>(tourists, "LstTouristSite");
                 UI.OnDialog<FrmTouristSite>(site =>
                 {
                     Assert.Equal("Maritime Museum", UI.Get<Label>(site, "lblTitle").Text);
