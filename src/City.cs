@@ -252,7 +252,6 @@ namespace branenor.CityAdvisor
                 if (tl.IsBranchOf != -1)
                     BranchedLines.Add(tl.Id, tl.IsBranchOf);
             }
-            node2 = null;
 
             ArcTable = new ArcTableItem[linecount];
             short i = 0;

@@ -46,14 +46,12 @@ namespace branenor.CityAdvisor
                 enableEdit = true;
                 return;
             }
-            int id;
             TransportStation station; 
             foreach (short StationId in favorite)
             {
-                id = StationId;
                 try
                 {
-                    station = currentCity.FindStationById(id);
+                    station = currentCity.FindStationById(StationId);
                     // Stations with an empty name, and ids this city no longer has, are not listed.
                     if (station != null && station.Name != string.Empty)
                     {

@@ -397,7 +397,6 @@ namespace branenor.CityAdvisor
                 Connecting[] connectings;
                 Stops[] stops;
                 //获得optimzation
-                Program.ProgramSettings.GetTimeOptimization();
                 short optimization = Settings.GetInstance().GetTimeOptimization();
 
                 SearchEngine.Search(Program.currentCity, this.selectedStationIDA, this.selectedStationIDB, departure, optimization,

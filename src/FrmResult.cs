@@ -239,12 +239,12 @@ namespace branenor.CityAdvisor
                 if (ResultHeight > this.ClientSize.Height)
                 {
                     bufferGraphics.DrawImage(Images.search_result_title, new Rectangle(0, ResultHeight - offsetTop, this.ClientSize.Width, offsetTop), new Rectangle(0, 0, Images.search_result_title.Width, Images.search_result_title.Height), GraphicsUnit.Pixel);
-                    bufferGraphics.DrawString(string.Format(lblEstimatedTime.Text, timeString, (int)currentPath.Time), this.Font, new SolidBrush(Color.White), new Rectangle(0, ResultHeight - offsetTop, this.ClientSize.Width, offsetTop), CenterCenter);
+                    bufferGraphics.DrawString(string.Format(lblEstimatedTime.Text, timeString, currentPath.Time), this.Font, new SolidBrush(Color.White), new Rectangle(0, ResultHeight - offsetTop, this.ClientSize.Width, offsetTop), CenterCenter);
                 }
                 else
                 {
                     bufferGraphics.DrawImage(Images.search_result_title, new Rectangle(0, this.ClientSize.Height - offsetTop, this.ClientSize.Width, offsetTop), new Rectangle(0, 0, Images.search_result_title.Width, Images.search_result_title.Height), GraphicsUnit.Pixel);
-                    bufferGraphics.DrawString(string.Format(lblEstimatedTime.Text, timeString, (int)currentPath.Time), lblEstimatedTime.Font, new SolidBrush(Color.White), new Rectangle(0, this.ClientSize.Height - offsetTop, this.ClientSize.Width, offsetTop), CenterCenter);
+                    bufferGraphics.DrawString(string.Format(lblEstimatedTime.Text, timeString, currentPath.Time), lblEstimatedTime.Font, new SolidBrush(Color.White), new Rectangle(0, this.ClientSize.Height - offsetTop, this.ClientSize.Width, offsetTop), CenterCenter);
 
                 }
             }

@@ -45,7 +45,7 @@ namespace branenor.CityAdvisor
         {
             this.lblStationTitle.Text = station.Name;
             this.lblZone.Text = "Zone: " + station.Zone;
-            this.picHandicap.Image = (Image)Images.handicap;
+            this.picHandicap.Image = Images.handicap;
             // Any nonzero value shows the step-free icon.
             this.picHandicap.Visible = (station.HandicapFriendly != 0);
             List<TransportLine> alllines = new List<TransportLine>();

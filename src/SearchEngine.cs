@@ -176,16 +176,16 @@ namespace branenor.CityAdvisor
                                 // arriving exactly at Peek1Start or Peek1End uses IntervalNormal.
                                 // Example: IntervalRush 8 gives 4, plus the previous arc's
                                 // TimeForConnecting.
-                                TimeAdd = (int)currentTransportLine.IntervalRush / 2;
+                                TimeAdd = currentTransportLine.IntervalRush / 2;
                             }
                             else if (ArrivalTime < currentTransportLine.Peek2End &&
                                 ArrivalTime > currentTransportLine.Peek2Start)
                             {
-                                TimeAdd = (int)currentTransportLine.IntervalRush / 2;
+                                TimeAdd = currentTransportLine.IntervalRush / 2;
                             }
                             else
                             {
-                                TimeAdd = (int)currentTransportLine.IntervalNormal / 2;
+                                TimeAdd = currentTransportLine.IntervalNormal / 2;
                             }
                             //generate time for the transfer
                             TimeAdd = preArc.TimeForConnecting + TimeAdd;
@@ -295,8 +295,7 @@ namespace branenor.CityAdvisor
                         Path[PathLength].Time = trace.Time;
                         PathLength++;
 
-                        Int16 p = trace.Predecessor;
-                        trace = branch.SearchByArcIndex(p);//next node;
+                        trace = branch.SearchByArcIndex(trace.Predecessor);//next node;
 
                     }//if trace==null means no pred, so null is the end of rebuilding
                     while (trace != null);
@@ -418,7 +417,7 @@ namespace branenor.CityAdvisor
 
                 // o is the minute the vehicle would be at the line's origin for it to reach this
                 // stop at time+timeadd.
-                Int32 o = (Int32)time + timeadd - arc.TimeOffset;
+                Int32 o = time + timeadd - arc.TimeOffset;
                 if (li.FirstDeparture < li.LastDeparture)
                 {
                     if (o < li.FirstDeparture || o > li.LastDeparture)

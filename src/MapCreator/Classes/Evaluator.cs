@@ -207,8 +207,7 @@ namespace MapCreator.Classes
             {
                 // Month and day as one number. Example: 5 March gives "0305", which parses to 305
                 // for comparisons.
-                string ret = DateTime.Now.ToString("MMdd");
-                return ret;
+                return DateTime.Now.ToString("MMdd");
             }
 
             throw new System.Exception(v + " can not be evaluted");
