@@ -48,7 +48,7 @@ namespace branenor.CityAdvisor
 
             // Slot 0 collects names that do not start with a letter a to z, and slots 1 to 26 hold
             // a to z, so all 27 lists must exist before any loader adds to them.
-            for (int i = 0; i < 27; i++)
+            for (int i = 0; i < StationArrays.Length; i++)
                 StationArrays[i] = new List<TransportStation>();
 
             // Keeps only the folder part, including the trailing backslash. A path with no
@@ -210,7 +210,7 @@ namespace branenor.CityAdvisor
                 {
                     try
                     {
-                        string[] Time_param = tl.TimeValue.Split(',');
+                        string[] Time_param = tl.TimeValue.Split(Program.CommaChar);
                         tl.FirstDeparture = short.Parse(Time_param[0]);
                         tl.LastDeparture = short.Parse(Time_param[1]);
                         tl.IntervalRush = short.Parse(Time_param[2]);
@@ -228,7 +228,7 @@ namespace branenor.CityAdvisor
                 }
                 else
                 {
-                    string[] Time_param = tl.TimeValue.Split(',');
+                    string[] Time_param = tl.TimeValue.Split(Program.CommaChar);
                     tl.TimeTable = new short[Time_param.Length];
                     for (timetablecounter = 0; timetablecounter < Time_param.Length; timetablecounter++)
                     {

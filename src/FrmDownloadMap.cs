@@ -315,7 +315,7 @@ namespace branenor.CityAdvisor
                 byte[] buffer = new byte[1024];
                 int bytesRead;
                 int downloadedValue = 0;
-                while ((bytesRead = remoteStream.Read(buffer, 0, 1024))!=0)
+                while ((bytesRead = remoteStream.Read(buffer, 0, buffer.Length))!=0)
                 {
                     downloadedValue += bytesRead;
                     // Value is the running byte total; the bar holds it at the Maximum set from
@@ -360,7 +360,7 @@ namespace branenor.CityAdvisor
                         Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Program.ApplicationPath + "\\maps\\" + filename));
 
                         FileStream fs = new FileStream(Program.ApplicationPath + "\\maps\\" + filename, FileMode.Create);
-                        while ((size = zipStream.Read(data, 0, 2048))!=0)
+                        while ((size = zipStream.Read(data, 0, data.Length))!=0)
                         {
                             fs.Write(data, 0 , size);
                         }

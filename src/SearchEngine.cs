@@ -58,12 +58,12 @@ namespace branenor.CityAdvisor
             PathLength = 0;
             Path = new Stops[255];
             UInt16 i;
-            for (i = 0; i < 255; i++)
+            for (i = 0; i < Path.Length; i++)
                 Path[i]=new Stops();
 
             Connectings=new Connecting[20];
             UInt16 j;
-            for (j = 0; j < 20; j++)
+            for (j = 0; j < Connectings.Length; j++)
                 Connectings[j]= default(Connecting);
 
             TotalDistance = 0;
