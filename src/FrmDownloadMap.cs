@@ -298,14 +298,14 @@ namespace branenor.CityAdvisor
             try
             {
                 //set pgDownloading maximum, minimum and value
-                ChangePgDownloading x = new ChangePgDownloading(ChangePgDownloadingMethod);
-                WebRequest wr = WebRequest.Create(downloadlink);
-                WebResponse response = wr.GetResponse();
+                ChangePgDownloading changePgDownloading = new ChangePgDownloading(ChangePgDownloadingMethod);
+                WebRequest request = WebRequest.Create(downloadlink);
+                WebResponse response = request.GetResponse();
                 // The progress bar is created on the UI thread, so every change goes through
                 // Invoke; the Maximum is taken from ContentLength before any Value is set.
-                this.Invoke(x, new string[] { "Maximum", Math.Max(response.ContentLength, 0).ToString() });
-                this.Invoke(x, new string[] { "Minimum", "0" });
-                this.Invoke(x, new string[] { "Value", "0" });
+                this.Invoke(changePgDownloading, new string[] { "Maximum", Math.Max(response.ContentLength, 0).ToString() });
+                this.Invoke(changePgDownloading, new string[] { "Minimum", "0" });
+                this.Invoke(changePgDownloading, new string[] { "Value", "0" });
                 Stream remoteStream = response.GetResponseStream();
                 // The downloaded archive keeps the last URL segment as its name inside the maps
                 // folder and is deleted after unpacking.
@@ -320,12 +320,12 @@ namespace branenor.CityAdvisor
                     downloadedValue += bytesRead;
                     // Value is the running byte total; the bar holds it at the Maximum set from
                     // ContentLength.
-                    this.Invoke(x, new string[] { "Value", downloadedValue.ToString()});
+                    this.Invoke(changePgDownloading, new string[] { "Value", downloadedValue.ToString()});
                     localStream.Write(buffer, 0, bytesRead);
                 }
                 remoteStream.Close();
                 localStream.Close();
-                this.Invoke(x, new string[] { "Visible", "False" });
+                this.Invoke(changePgDownloading, new string[] { "Visible", "False" });
                 
                 fileStream = File.OpenRead(localFile);
                 ZipInputStream zipStream = new ZipInputStream(fileStream);
@@ -378,7 +378,7 @@ namespace branenor.CityAdvisor
                 catch { }
                 // Shows the success text and starts tmrHide, which hides the message after 5000
                 // ms.
-                this.Invoke(x, new string[] { "Downloaded", "False" });
+                this.Invoke(changePgDownloading, new string[] { "Downloaded", "False" });
             }
             catch (WebException)
             {

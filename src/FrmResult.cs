@@ -142,7 +142,7 @@ namespace branenor.CityAdvisor
                 Connecting first = connList[0];
                 bufferGraphics.DrawImage(Images.search_result_title, new Rectangle(0, 0, this.ClientSize.Width, offsetTop), new Rectangle(0, 0, Images.search_result_title.Width, Images.search_result_title.Height), GraphicsUnit.Pixel);
                 // The row index of the leg now being drawn; it sets each row's vertical offset.
-                int x = 0;
+                int row = 0;
                 foreach (Connecting conn in connList)
                 {
                     TransportLine line = Program.currentCity.FindLineById(conn.LineID);
@@ -166,9 +166,9 @@ namespace branenor.CityAdvisor
                         int ImgWidth = Program.IsHighResolution ? Images.WALK_CONNECT.Width : Images.WALK_CONNECT.Width / 2;
                         int ImgHeight = Program.IsHighResolution ? Images.WALK_CONNECT.Height : Images.WALK_CONNECT.Height / 2;
 
-                        bufferGraphics.DrawImage(Images.WALK_CONNECT, new Rectangle(imageBorder, offsetTop + cellheight * x + imageBorder, ImgWidth, ImgHeight), new Rectangle(0, 0, Images.WALK_CONNECT.Width, Images.WALK_CONNECT.Height), GraphicsUnit.Pixel);
-                        bufferGraphics.DrawString(lblWalkConnect.Text, this.Font, new SolidBrush(this.ForeColor), new Rectangle(ImgWidth + 2 * imageBorder, cellheight * x + offsetTop + imageBorder, this.ClientSize.Width - ImgWidth - 2 * imageBorder, lineTitleHeight), NearCenter);
-                        bufferGraphics.DrawString(endStation.Name, StationFont, new SolidBrush(Color.FromArgb(48, 48, 48)), new Rectangle(this.offsetLeft, cellheight * x + offsetTop + this.lineTitleHeight, this.ClientSize.Width - this.offsetLeft, this.stationHeight), NearCenter);
+                        bufferGraphics.DrawImage(Images.WALK_CONNECT, new Rectangle(imageBorder, offsetTop + cellheight * row + imageBorder, ImgWidth, ImgHeight), new Rectangle(0, 0, Images.WALK_CONNECT.Width, Images.WALK_CONNECT.Height), GraphicsUnit.Pixel);
+                        bufferGraphics.DrawString(lblWalkConnect.Text, this.Font, new SolidBrush(this.ForeColor), new Rectangle(ImgWidth + 2 * imageBorder, cellheight * row + offsetTop + imageBorder, this.ClientSize.Width - ImgWidth - 2 * imageBorder, lineTitleHeight), NearCenter);
+                        bufferGraphics.DrawString(endStation.Name, StationFont, new SolidBrush(Color.FromArgb(48, 48, 48)), new Rectangle(this.offsetLeft, cellheight * row + offsetTop + this.lineTitleHeight, this.ClientSize.Width - this.offsetLeft, this.stationHeight), NearCenter);
                         // An accessible end station gets an icon in the bottom-right corner. The
                         // time text is narrowed by the icon width plus 2 so the two do not
                         // overlap.
@@ -176,17 +176,17 @@ namespace branenor.CityAdvisor
                         {
                             // The small-font text takes the departure time as {0} and the leg's
                             // duration as {1}.
-                            bufferGraphics.DrawString(string.Format(lblSmallFont.Text, hour.ToString("D2") + ":" + minute.ToString("D2"), conn.Time), lblSmallFont.Font, new SolidBrush(this.ForeColor), new Rectangle(0, cellheight * x + offsetTop + cellheight - timeHeight, this.ClientSize.Width - imgsize - 2, timeHeight), FarCenter);
-                            bufferGraphics.DrawImage(Images.handicap, new Rectangle(this.ClientSize.Width - imgsize, cellheight * x + offsetTop + cellheight - imgsize, imgsize, imgsize), new Rectangle(0, 0, Images.handicap.Width, Images.handicap.Height), GraphicsUnit.Pixel);
+                            bufferGraphics.DrawString(string.Format(lblSmallFont.Text, hour.ToString("D2") + ":" + minute.ToString("D2"), conn.Time), lblSmallFont.Font, new SolidBrush(this.ForeColor), new Rectangle(0, cellheight * row + offsetTop + cellheight - timeHeight, this.ClientSize.Width - imgsize - 2, timeHeight), FarCenter);
+                            bufferGraphics.DrawImage(Images.handicap, new Rectangle(this.ClientSize.Width - imgsize, cellheight * row + offsetTop + cellheight - imgsize, imgsize, imgsize), new Rectangle(0, 0, Images.handicap.Width, Images.handicap.Height), GraphicsUnit.Pixel);
                         }
                         else
                         {
-                            bufferGraphics.DrawString(string.Format(lblSmallFont.Text, hour.ToString("D2") + ":" + minute.ToString("D2"), conn.Time), lblSmallFont.Font, new SolidBrush(this.ForeColor), new Rectangle(0, cellheight * x + offsetTop + cellheight - timeHeight, this.ClientSize.Width, timeHeight), FarCenter);
+                            bufferGraphics.DrawString(string.Format(lblSmallFont.Text, hour.ToString("D2") + ":" + minute.ToString("D2"), conn.Time), lblSmallFont.Font, new SolidBrush(this.ForeColor), new Rectangle(0, cellheight * row + offsetTop + cellheight - timeHeight, this.ClientSize.Width, timeHeight), FarCenter);
 
                         }
                         // A dashed separator along the bottom edge of this row.
-                        bufferGraphics.DrawLine(greyPen, 0, offsetTop + cellheight * (1 + x), this.ClientSize.Width, offsetTop + cellheight * (1 + x));
-                        x++;
+                        bufferGraphics.DrawLine(greyPen, 0, offsetTop + cellheight * (1 + row), this.ClientSize.Width, offsetTop + cellheight * (1 + row));
+                        row++;
                     }
                     //否则绘制线路图
                     else
@@ -200,26 +200,26 @@ namespace branenor.CityAdvisor
                         {
                             imgWidth = Program.IsHighResolution ? line.Logo.Width : line.Logo.Width / 2;
                             imgHeight = Program.IsHighResolution ? line.Logo.Height : line.Logo.Height / 2;
-                            bufferGraphics.DrawImage(line.Logo, new Rectangle(imageBorder, offsetTop + cellheight * x + imageBorder, imgWidth, imgHeight), new Rectangle(0, 0, line.Logo.Width, line.Logo.Height), GraphicsUnit.Pixel);
-                            bufferGraphics.DrawString(line.Direction, this.Font, new SolidBrush(this.ForeColor), new Rectangle(imgWidth + 2 * imageBorder, cellheight * x + offsetTop + imageBorder, this.ClientSize.Width - imgWidth - 2 * imageBorder, lineTitleHeight), NearCenter);
+                            bufferGraphics.DrawImage(line.Logo, new Rectangle(imageBorder, offsetTop + cellheight * row + imageBorder, imgWidth, imgHeight), new Rectangle(0, 0, line.Logo.Width, line.Logo.Height), GraphicsUnit.Pixel);
+                            bufferGraphics.DrawString(line.Direction, this.Font, new SolidBrush(this.ForeColor), new Rectangle(imgWidth + 2 * imageBorder, cellheight * row + offsetTop + imageBorder, this.ClientSize.Width - imgWidth - 2 * imageBorder, lineTitleHeight), NearCenter);
                         }
                         else
                         {
-                            bufferGraphics.DrawString(line.Name + " -> " + line.Direction, this.Font, new SolidBrush(this.ForeColor), new Rectangle(imageBorder, cellheight * x + offsetTop + imageBorder, this.ClientSize.Width - imgWidth - 2 * imageBorder, lineTitleHeight), NearCenter);
+                            bufferGraphics.DrawString(line.Name + " -> " + line.Direction, this.Font, new SolidBrush(this.ForeColor), new Rectangle(imageBorder, cellheight * row + offsetTop + imageBorder, this.ClientSize.Width - imgWidth - 2 * imageBorder, lineTitleHeight), NearCenter);
                         }
-                        bufferGraphics.DrawString(Properties.Resources.Result_To + endStation.Name, StationFont, new SolidBrush(Color.FromArgb(48, 48, 48)), new Rectangle(this.offsetLeft, cellheight * x + offsetTop + this.lineTitleHeight, this.ClientSize.Width - this.offsetLeft, this.stationHeight), NearCenter);
+                        bufferGraphics.DrawString(Properties.Resources.Result_To + endStation.Name, StationFont, new SolidBrush(Color.FromArgb(48, 48, 48)), new Rectangle(this.offsetLeft, cellheight * row + offsetTop + this.lineTitleHeight, this.ClientSize.Width - this.offsetLeft, this.stationHeight), NearCenter);
                         if (endStation.HandicapFriendly == 1)
                         {
-                            bufferGraphics.DrawString(string.Format(lblSmallFont.Text, hour.ToString("D2") + ":" + minute.ToString("D2"), conn.Time), lblSmallFont.Font, new SolidBrush(this.ForeColor), new Rectangle(0, cellheight * x + offsetTop + cellheight - timeHeight, this.ClientSize.Width - imgsize - 2, timeHeight), FarCenter);
-                            bufferGraphics.DrawImage(Images.handicap, new Rectangle(this.ClientSize.Width - imgsize, cellheight * x + offsetTop + cellheight - imgsize, imgsize, imgsize), new Rectangle(0, 0, Images.handicap.Width, Images.handicap.Height), GraphicsUnit.Pixel);
+                            bufferGraphics.DrawString(string.Format(lblSmallFont.Text, hour.ToString("D2") + ":" + minute.ToString("D2"), conn.Time), lblSmallFont.Font, new SolidBrush(this.ForeColor), new Rectangle(0, cellheight * row + offsetTop + cellheight - timeHeight, this.ClientSize.Width - imgsize - 2, timeHeight), FarCenter);
+                            bufferGraphics.DrawImage(Images.handicap, new Rectangle(this.ClientSize.Width - imgsize, cellheight * row + offsetTop + cellheight - imgsize, imgsize, imgsize), new Rectangle(0, 0, Images.handicap.Width, Images.handicap.Height), GraphicsUnit.Pixel);
                         }
                         else
                         {
-                            bufferGraphics.DrawString(string.Format(lblSmallFont.Text, hour.ToString("D2") + ":" + minute.ToString("D2"), conn.Time), lblSmallFont.Font, new SolidBrush(this.ForeColor), new Rectangle(0, cellheight * x + offsetTop + cellheight - timeHeight, this.ClientSize.Width, timeHeight), FarCenter);
+                            bufferGraphics.DrawString(string.Format(lblSmallFont.Text, hour.ToString("D2") + ":" + minute.ToString("D2"), conn.Time), lblSmallFont.Font, new SolidBrush(this.ForeColor), new Rectangle(0, cellheight * row + offsetTop + cellheight - timeHeight, this.ClientSize.Width, timeHeight), FarCenter);
 
                         }
-                        bufferGraphics.DrawLine(greyPen, 0, offsetTop + cellheight * (1 + x), this.ClientSize.Width, offsetTop + cellheight * (1 + x));
-                        x++;
+                        bufferGraphics.DrawLine(greyPen, 0, offsetTop + cellheight * (1 + row), this.ClientSize.Width, offsetTop + cellheight * (1 + row));
+                        row++;
                     }
                 }
                 //起始车站
@@ -232,8 +232,8 @@ namespace branenor.CityAdvisor
             {
                 // The arrival time is the start time plus the whole path time, so it rolls into
                 // the next day correctly.
-                DateTime actuallyTime = startTime.AddMinutes(currentPath.Time);
-                string timeString = actuallyTime.Hour.ToString("D2") + ":" + actuallyTime.Minute.ToString("D2");
+                DateTime arrivalTime = startTime.AddMinutes(currentPath.Time);
+                string timeString = arrivalTime.Hour.ToString("D2") + ":" + arrivalTime.Minute.ToString("D2");
                 // The arrival band follows the same tall-or-short choice as the bitmap, so it
                 // always lands in the last offsetTop pixels.
                 if (ResultHeight > this.ClientSize.Height)

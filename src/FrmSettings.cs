@@ -537,8 +537,8 @@ namespace branenor.CityAdvisor
             // so the highlight goes away on redraw.
             if (selectedItem == lblCustomizeMapTitle)
             {
-                var SelectMap = new FrmSelectMap();
-                if (SelectMap.ShowDialog() == DialogResult.OK)
+                var frmSelectMap = new FrmSelectMap();
+                if (frmSelectMap.ShowDialog() == DialogResult.OK)
                 {
                     // The city chosen here only changes which city's quick stations, home station
                     // and favourites are edited; the default map is tracked separately in
@@ -571,14 +571,14 @@ namespace branenor.CityAdvisor
                     }
                 }
                 selectedItem = null;
-                SelectMap.Dispose();
+                frmSelectMap.Dispose();
                 redraw();
                 return;
             }
             if (selectedItem == lblHomeStationTitle)
             {
-                var SelectStation = new FrmSelectStation(currentCity);
-                if (SelectStation.ShowDialog() == DialogResult.OK)
+                var frmSelectStation = new FrmSelectStation(currentCity);
+                if (frmSelectStation.ShowDialog() == DialogResult.OK)
                 {
                     lblHomeStationValue.Text = Program.selectedStation.Value;
                     // The home station is written to settings immediately, so Cancel does not undo
@@ -586,14 +586,14 @@ namespace branenor.CityAdvisor
                     Program.ProgramSettings.SaveHomeStation(currentCity.MapGuid, Program.selectedStation.Key);
                 }
                 selectedItem = null;
-                SelectStation.Dispose();
+                frmSelectStation.Dispose();
                 redraw();
                 return;
             }
             if (selectedItem == lblDefaultMapTitle)
             {
-                var SelectMap = new FrmSelectMap();
-                if (SelectMap.ShowDialog() == DialogResult.OK)
+                var frmSelectMap = new FrmSelectMap();
+                if (frmSelectMap.ShowDialog() == DialogResult.OK)
                 {
                     var mapSettings = new StreamReader(Program.MapPath + "map.txt");
                     while (!mapSettings.EndOfStream)
@@ -614,16 +614,16 @@ namespace branenor.CityAdvisor
                     mapSettings.Close();
                 }
                 selectedItem = null;
-                SelectMap.Dispose();
+                frmSelectMap.Dispose();
                 redraw();
                 return;
             }
             if (selectedItem == lblMyFavoritesTitle)
             {
-                var Favorites = new FrmFavorites(true, currentCity, false);
+                var frmFavorites = new FrmFavorites(true, currentCity, false);
                 // The favourites label is refreshed after the dialog whatever its result, since
                 // favourites may have changed inside it.
-                Favorites.ShowDialog();
+                frmFavorites.ShowDialog();
                 if (Program.ProgramSettings.GetFavorite(currentCity.MapGuid).Count != 0)
                 {
                     lblMyFavoritesValue.Text = Resources.Settings_ClickHereToView;
@@ -633,7 +633,7 @@ namespace branenor.CityAdvisor
                     lblMyFavoritesValue.Text = Resources.Settings_None;
                 }
                 selectedItem = null;
-                Favorites.Dispose();
+                frmFavorites.Dispose();
                 redraw();
                 return;
             }

@@ -337,18 +337,18 @@ namespace branenor.CityAdvisor
             TotalDistance = city.ArcTable[Path[PathLength].ArcIndex].Distance;
             for (; p1 >= 0; p1--)
             {
-                Int16 tmp = city.ArcTable[Path[p1].ArcIndex].LineID;
-                Int16 tmp2 =city.ArcTable[Path[p1 + 1].ArcIndex].LineID;
+                Int16 lineID = city.ArcTable[Path[p1].ArcIndex].LineID;
+                Int16 previousLineID =city.ArcTable[Path[p1 + 1].ArcIndex].LineID;
                 //not same line and not a transfer walk
-                if (tmp != tmp2 &&
-                    (city.FindLineById(tmp).NameHash !=
-                     city.FindLineById(tmp2).NameHash ||
-                     city.FindLineById(tmp2).Name != "WALK_CONNECT"))
+                if (lineID != previousLineID &&
+                    (city.FindLineById(lineID).NameHash !=
+                     city.FindLineById(previousLineID).NameHash ||
+                     city.FindLineById(previousLineID).Name != "WALK_CONNECT"))
                 {
-                    Int16 id1;
+                    Int16 branchOf;
                     //fix unique name lines with the same lineid: a ride onto a branch of the
                     //previous line stays in the same leg
-                    if (city.BranchedLines.TryGetValue(tmp, out id1) && id1 == tmp2)
+                    if (city.BranchedLines.TryGetValue(lineID, out branchOf) && branchOf == previousLineID)
                     {
                         Connectings[cCounter].LineID = city.ArcTable[Path[p1].ArcIndex].LineID;
                         Connectings[cCounter].EndStationID = city.ArcTable[Path[p1].ArcIndex].ToStation;
