@@ -657,8 +657,8 @@ namespace branenor.CityAdvisor
 		}
 		/// <summary>
 		/// Keeps the list sorted ascending by Value, scanning from the tail; an equal Value goes
-		/// after the existing ones, so ties keep insertion order. With Values 3, 5, 8, adding 5
-		/// lands between the old 5 and 8.
+		/// before the existing ones, so the newest of a tie is popped first. With Values 3, 5, 8,
+		/// adding 5 lands between 3 and the old 5.
 		/// </summary>
 		public void AddNode(SelectionData data)
 		{
