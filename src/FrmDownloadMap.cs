@@ -356,10 +356,11 @@ namespace branenor.CityAdvisor
                         int size = 2048;
                         byte[] data = new byte[2048];
                         string filename = zipEntry.Name;
+                        string entryFile = Program.ApplicationPath + "\\maps\\" + filename;
                         // An archive need not hold an entry for each folder of its files.
-                        Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Program.ApplicationPath + "\\maps\\" + filename));
+                        Directory.CreateDirectory(System.IO.Path.GetDirectoryName(entryFile));
 
-                        FileStream fs = new FileStream(Program.ApplicationPath + "\\maps\\" + filename, FileMode.Create);
+                        FileStream fs = new FileStream(entryFile, FileMode.Create);
                         while ((size = zipStream.Read(data, 0, data.Length))!=0)
                         {
                             fs.Write(data, 0 , size);
